@@ -1,0 +1,11 @@
+namespace ValleVex.ManagerUtils
+{
+    /// <summary>
+    /// Choice of database login method.
+    /// </summary>
+    public enum AuthenticationType
+    {
+        StandardSecurity,
+        IntegratedSecurity
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace ValleVex.Translation
+{
+    /// <summary>
+    /// Lists the available cultures.
+    /// </summary>
+    public interface ITranslator
+    {
+        IList<CultureInfo> GetLanguages();
+    }
+}

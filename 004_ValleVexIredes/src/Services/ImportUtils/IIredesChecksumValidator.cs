@@ -1,0 +1,9 @@
+using System.Security;
+
+namespace ValleVex.Iredes.Services.ImportUtils
+{
+    public interface IIredesChecksumValidator
+    {
+        IredesChecksumValidationResult Validate(IredesFileInfo iredesFileInfo);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValleVex.Iredes.Services.ImportUtils
+{
+	public interface IIredesFileInfoReader
+	{
+		IredesFileInfo GetIRedesVersion(string filePath);
+	}
+}

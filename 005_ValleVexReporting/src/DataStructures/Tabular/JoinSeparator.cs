@@ -1,0 +1,8 @@
+namespace ValleVex.Reporting.DataStructures.Tabular
+{
+    public enum JoinSeparator
+    {
+        None,
+        BlankRow
+    }
+}

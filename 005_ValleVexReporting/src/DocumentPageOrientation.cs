@@ -1,0 +1,8 @@
+namespace ValleVex.Reporting
+{
+    public enum DocumentPageOrientation
+    {
+        Portrait,
+        Landscape
+    }
+}

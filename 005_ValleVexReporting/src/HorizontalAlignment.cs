@@ -1,0 +1,9 @@
+namespace ValleVex.Reporting
+{
+    public enum HorizontalAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+}

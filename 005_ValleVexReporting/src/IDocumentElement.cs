@@ -1,0 +1,7 @@
+namespace ValleVex.Reporting
+{
+    public interface IDocumentElement
+    {
+        void Accept(IDocumentElementVisitor visitor);
+    }
+}

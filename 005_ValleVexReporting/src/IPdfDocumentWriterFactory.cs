@@ -1,0 +1,9 @@
+using ValleVex.Logging;
+
+namespace ValleVex.Reporting
+{
+    public interface IPdfDocumentWriterFactory
+    {
+        IPdfDocumentWriter Create(ILogger logger = null);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValleVex.Reporting
+{
+    public interface IReportDocumentWriter
+    {
+        bool WriteDocument(WriteDocumentParameters parameters);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ValleVex.Reporting
+{
+    public enum ImageSize
+    {
+        AvailableWidth,
+        HalfAvailableWidth
+    }
+}

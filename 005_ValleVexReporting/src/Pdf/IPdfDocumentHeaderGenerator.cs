@@ -1,0 +1,10 @@
+using ValleVex.Io.TempFile;
+using MigraDoc.DocumentObjectModel;
+
+namespace ValleVex.Reporting.Pdf
+{
+    public interface IPdfDocumentHeaderGenerator
+    {
+        void Generate(IReportDocument reportDocument, Section pdfSection, ITempFilesContainer container);
+    }
+}

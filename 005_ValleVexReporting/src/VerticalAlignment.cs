@@ -1,0 +1,9 @@
+namespace ValleVex.Reporting
+{
+    public enum VerticalAlignment
+    {
+        Top,
+        Bottom,
+        Center
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using ValleVex;
+using static ValleVex.CommonExtensions;
+using static ValleVex.MaybeExtensions;
+
+namespace Garvobex.Um.Core
+{
+    public static class EnumOperations
+    {
+        /// <summary>
+        /// Undefined integers give Nothing rather than an out-of-range cast. For a flags enum, a
+        /// combined value that is not itself declared is rejected.
+        /// </summary>
+        public static Maybe<TEnum> TryGetEnumValue<TEnum>(int value) where TEnum : Enum
+        {
+            if (!Enum.IsDefined(typeof(TEnum), value))
+                return Maybe<TEnum>.Nothing;
+
+            return Maybe<TEnum>.Just((TEnum)Enum.ToObject(typeof(TEnum), value));
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ValleVex.ManagerShell.Gui
+{
+    /// <summary>
+    /// Which shell area has focus.
+    /// </summary>
+    public enum ActiveShellControlEnum
+    {
+        BrowserTree,
+
+        Other
+    }
+}

@@ -1,0 +1,10 @@
+namespace ValleVex.ManagerShell
+{
+    /// <summary>
+    /// Entry point that starts the shell program.
+    /// </summary>
+    public interface IManagerShellProgram
+    {
+        void Run();
+    }
+}

@@ -1,0 +1,21 @@
+using Garvobex.Um.Server.Analysis.Tunnels.GetTunnelSummary;
+
+namespace Garvobex.Um.Server.Analysis.Tunnels;
+
+public interface ITunnelCompletionEstimator
+{
+    /// <summary>
+    /// Returns a fraction of the tunnel, not a percentage.
+    /// </summary>
+    double GetFractionOfTunnelDrilled(Tunnel tunnel);
+
+}
+
+public interface ITunnelSummaryService
+{
+    /// <summary>
+    /// The Created date travels with the summary so a caller can store it with the cache entry.
+    /// </summary>
+    Task<Result<(DateTime Created, TunnelSummary Summary)>> Get(Guid id);
+    (DateTime Created, TunnelSummary Summary) Get(Tunnel tunnel);
+}

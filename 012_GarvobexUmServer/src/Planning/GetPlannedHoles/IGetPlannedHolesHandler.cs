@@ -1,0 +1,10 @@
+namespace Garvobex.Um.Server.Planning.GetPlannedHoles
+{
+  public interface IGetPlannedHolesHandler
+  {
+    /// <summary>
+    /// Id is the tunnel whose planned holes are returned.
+    /// </summary>
+    Task<Result<GetPlannedHolesResult>> Handle(Guid id);
+  }
+}

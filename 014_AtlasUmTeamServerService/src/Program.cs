@@ -1,0 +1,10 @@
+namespace Atlas.Um.TeamServerService
+{
+    /// <summary>
+    /// Creates the ITeamServerService instance to run.
+    /// </summary>
+    public interface ITeamServerServiceFactory
+    {
+        ITeamServerService Create();
+    }
+}
