@@ -72,7 +72,7 @@ namespace System
             return defaultValue;
         }
 
-        public static double TryParseDoubleInvariant(this string s, double defaultValue)
+        public static double TryParseDoubleInvariant(this string s, double defaultValue = 0d)
         {
             if (s == null)
             {

@@ -38,6 +38,11 @@ namespace ValleVex.Database.Conventions
             return (T)(SuperEnumGenericBase<T, TId>)(TId)id;
         }
 
+        public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
+        {
+            CurrentNullableType.NullSafeSet(cmd, value == null ? null : (object)((T)value).Id, index, session);
+        }
+
         /// <summary>
         /// Returning the same instance assumes values are never mutated, which matches IsMutable
         /// being false.

@@ -73,7 +73,7 @@ namespace ValleVex.Database.Upgrading
         protected static T ExecuteScalar<T>(IDbCommand command, string query)
         {
             command.CommandText = query;
-            return (T)command.ExecuteScalar();
+            return (T)Convert.ChangeType(command.ExecuteScalar(), typeof(T));
         }
 
         /// <summary>

@@ -22,9 +22,9 @@ namespace ValleVex.AcMath.Calculators3D
             var I = AcMatrix.GetIdentityMatrix(3);
             var A = new AcMatrix(3, 3);
 
-            // A is built with opposite signs to the usual cross-product matrix, the angle is
-            // negated, and the result is transposed. Together these fix the rotation sense, and
-            // changing any one of them reverses it.
+            // A is built with opposite signs to the usual cross-product matrix, and the result is
+            // transposed. Together these fix the rotation sense, and changing either one reverses
+            // it.
             A[0, 0] = 0;
             A[0, 1] = rotationAxisThroughOrigin.Z;
             A[0, 2] = -rotationAxisThroughOrigin.Y;
@@ -43,7 +43,7 @@ namespace ValleVex.AcMath.Calculators3D
             // Rodrigues rotation formula: ( I + sin(theta) * (1/l) * A + (1-cos(theta)) * (1/l^2) * (A^2) )^-1 * p
             // http://en.wikipedia.org/wiki/Rodrigues%27_rotation_formula
             var rotationMatrix =
-                (I + Math.Sin(-angleInRadians)/l*A + (1.0 - Math.Cos(-angleInRadians))/(l*l)*(A*A));
+                (I + Math.Sin(angleInRadians)/l*A + (1.0 - Math.Cos(angleInRadians))/(l*l)*(A*A));
             // The rotation matrix is orthogonal so the inverse is the same as the transpose and that
             // makes it fast to calculate to inverse/transpose! :)
             return rotationMatrix.GetTranspose()*point;

@@ -1,7 +1,8 @@
 namespace ValleVex.AcMath.Calculators3D
 {
     /// <summary>
-    /// Plain result holder with no logic of its own.
+    /// Fields other than IsIntersected hold defaults when there is no hit. Distance is measured
+    /// along the unit direction.
     /// </summary>
     public class RayCylinderIntersectionCalculatorResult
     {

@@ -3,7 +3,7 @@ namespace ValleVex.Io.TempFile
     using System;
     using System.Collections.Generic;
 
-    public class TempFilesContainer : ITempFilesContainer
+    public class TempFilesContainer : ITempFilesContainer, IDisposable
     {
         private readonly IFileGateway _fileGateway;
         private readonly List<string> _temporaryFiles = new List<string>();

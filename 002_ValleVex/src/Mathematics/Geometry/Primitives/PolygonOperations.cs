@@ -12,7 +12,7 @@ namespace ValleVex.Mathematics.Geometry.Primitives
             return Math.Abs(PolygonOperations.CalculateSignedArea(simplePolygon) / 2);
         }
 
-        public static bool IsClockwise(IList<Point2D> simplePolygon)
+        public static bool IsClockwise(this IList<Point2D> simplePolygon)
         {
             return CalculateSignedArea(simplePolygon) < 0.0;
         }

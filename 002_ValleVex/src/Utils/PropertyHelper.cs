@@ -1,0 +1,46 @@
+using System;
+using System.Linq.Expressions;
+using System.Reflection;
+
+namespace ValleVex.Utils
+{
+    /// <summary>
+    /// Reads the property a lambda such as x => x.Name or () => Name selects, also when its body
+    /// is wrapped in a conversion (x => (object)x.Count).
+    /// </summary>
+    public static class PropertyHelper<T>
+    {
+        public static string GetPropertyName<TP>(Expression<Func<T, TP>> expression)
+        {
+            return GetPropertyName((Expression)expression);
+        }
+
+        public static string GetPropertyName(Expression expression)
+        {
+            return GetMemberExpression(expression).Member.Name;
+        }
+
+        public static PropertyInfo GetProperty<TP>(Expression<Func<T, TP>> expression)
+        {
+            return GetMemberExpression(expression).Member as PropertyInfo ??
+                   throw new ArgumentException("The expression does not select a property.", nameof(expression));
+        }
+
+        private static MemberExpression GetMemberExpression(Expression expression)
+        {
+            if (expression is LambdaExpression lambda)
+            {
+                expression = lambda.Body;
+            }
+
+            if (expression is UnaryExpression unary &&
+                (unary.NodeType == ExpressionType.Convert || unary.NodeType == ExpressionType.ConvertChecked))
+            {
+                expression = unary.Operand;
+            }
+
+            return expression as MemberExpression ??
+                   throw new ArgumentException("The expression does not select a member.", nameof(expression));
+        }
+    }
+}

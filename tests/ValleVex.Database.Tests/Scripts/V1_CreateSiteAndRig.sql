@@ -1,0 +1,16 @@
+-- Sites and their rigs
+CREATE TABLE Site (
+    Id UNIQUEIDENTIFIER NOT NULL PRIMARY KEY,
+    Name NVARCHAR(100) NOT NULL
+)
+GO
+CREATE TABLE Rig (
+    Id UNIQUEIDENTIFIER NOT NULL PRIMARY KEY,
+    SiteId UNIQUEIDENTIFIER NOT NULL REFERENCES Site (Id),
+    Kind INT NOT NULL,
+    State INT NOT NULL,
+    Orientation_Row0Col0 FLOAT NOT NULL, Orientation_Row0Col1 FLOAT NOT NULL, Orientation_Row0Col2 FLOAT NOT NULL,
+    Orientation_Row1Col0 FLOAT NOT NULL, Orientation_Row1Col1 FLOAT NOT NULL, Orientation_Row1Col2 FLOAT NOT NULL,
+    Orientation_Row2Col0 FLOAT NOT NULL, Orientation_Row2Col1 FLOAT NOT NULL, Orientation_Row2Col2 FLOAT NOT NULL
+)
+GO
