@@ -3,6 +3,8 @@ var examples = new Dictionary<string, Action<string[]>>
 {
     ["vallevex"] = Examples.ValleVexExample.Run,
     ["database"] = Examples.DatabaseExample.Run,
+    ["core"] = Examples.CoreExample.Run,
+    ["rra"] = Examples.RraExample.Run,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

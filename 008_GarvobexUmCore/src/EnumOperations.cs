@@ -18,5 +18,14 @@ namespace Garvobex.Um.Core
 
             return Maybe<TEnum>.Just((TEnum)Enum.ToObject(typeof(TEnum), value));
         }
+
+        /// <summary>
+        /// Matches a member name, ignoring case; numbers and unknown or missing names give Nothing.
+        /// </summary>
+        public static Maybe<T> GetTypeFromName<T>(this string name) where T : struct
+        {
+            var member = Enum.GetNames(typeof(T)).FirstOrDefault(n => string.Equals(n, name?.Trim(), StringComparison.OrdinalIgnoreCase));
+            return member == null ? Maybe<T>.Nothing : Maybe<T>.Just((T)Enum.Parse(typeof(T), member));
+        }
     }
 }

@@ -23,10 +23,10 @@ namespace Garvobex.Um.Core
                   new global::Garvobex.LandXml.LandXmlGeometryParser(),
                   new global::Garvobex.LandXml.LandXmlElementParsersFactory(
                       new global::Garvobex.LandXml.LandXml2DGeometriesToBreaklineConverter(),
-                      new global::Garvobex.LandXml.LandXmlGeometryParser())),
+                      new global::Garvobex.LandXml.LandXmlGeometryParser()),
 
               new global::Garvobex.LandXml.LandXmlVerticalProfileParser(
-                  new global::Garvobex.LandXml.LandXmlGeometryParser()));
+                  new global::Garvobex.LandXml.LandXmlGeometryParser())));
         }
     }
 }

@@ -13,5 +13,13 @@ namespace Garvobex.Um.Core
 				.Where(c => !char.IsWhiteSpace(c))
 				.ToArray());
 		}
+
+		/// <summary>
+		/// Not an extension, so it does not compete with System.StringExtensions for callers that import both.
+		/// </summary>
+		public static double TryParseDoubleInvariant(string input, double defaultValue)
+		{
+			return System.StringExtensions.TryParseDoubleInvariant(input, defaultValue);
+		}
 	}
 }

@@ -18,6 +18,11 @@ namespace Garvobex.Um.Core.Iredes
         public static MaybeElement<T> Nothing { get; } = new MaybeElement<T>();
         private Maybe<T> _value = Maybe<T>.Nothing;
 
+        public T ValueOrDefault()
+        {
+            return _value.ValueOrDefault();
+        }
+
         public T ValueOrDefault(T defaultValue)
         {
             return _value.ValueOrDefault(defaultValue);

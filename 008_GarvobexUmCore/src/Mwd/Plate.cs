@@ -1,5 +1,4 @@
 using ValleVex.AcMath;
-using ValleVex.Databases;
 using ValleVex.Mathematics.Geometry.Primitives;
 using System;
 

@@ -1,6 +1,5 @@
 using ValleVex.AcMath;
 using ValleVex.Mathematics.Geometry.ExtensionMethods;
-using ValleVex.Mathematics.Geometry.Numerics;
 using ValleVex.Mathematics.Geometry.Primitives;
 using System.Collections.Generic;
 

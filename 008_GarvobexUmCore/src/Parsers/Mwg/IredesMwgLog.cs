@@ -1,5 +1,4 @@
 using ValleVex.AcMath;
-using ValleVex.Map;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

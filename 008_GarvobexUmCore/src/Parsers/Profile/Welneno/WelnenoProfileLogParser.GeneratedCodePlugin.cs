@@ -1,6 +1,5 @@
 using ValleVex;
 using ValleVex.AcMath;
-using Garvobex.Um.Core.Firmware.Profile;
 using Garvobex.Um.Core.Navigation;
 using Garvobex.Um.Core.Profile.Welneno;
 using System.Collections.Generic;

@@ -1,9 +1,7 @@
 using ValleVex;
 using ValleVex.AcMath;
 using ValleVex.Logic;
-using ValleVex.Map;
 using Atlas.Um.Bul.ImportExport.Common;
-using Garvobex.Common.LandXml;
 using Garvobex.Um.Core;
 using Garvobex.Um.Core.Navigation;
 using System;

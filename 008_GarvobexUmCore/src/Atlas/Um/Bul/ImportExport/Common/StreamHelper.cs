@@ -2,9 +2,9 @@ using System.IO;
 
 namespace Atlas.Um.Bul.ImportExport.Common
 {
-	public class StreamHelper
+	public static class StreamHelper
 	{
-		public static void ConsumeWhiteSpace(TextReader reader)
+		public static void ConsumeWhiteSpace(this TextReader reader)
 		{
 			while (IsWhiteSpace((char) reader.Peek()))
 				reader.Read();

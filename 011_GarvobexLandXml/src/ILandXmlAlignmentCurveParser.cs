@@ -1,0 +1,6 @@
+namespace Garvobex.LandXml
+{
+    public interface ILandXmlAlignmentCurveParser : ILandXmlAlignmentElementParser
+    {
+    }
+}

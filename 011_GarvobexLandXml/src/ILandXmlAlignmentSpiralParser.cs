@@ -1,0 +1,6 @@
+namespace Garvobex.LandXml
+{
+    public interface ILandXmlAlignmentSpiralParser : ILandXmlAlignmentElementParser
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Garvobex.LandXml
+{
+    public interface ILandXmlElementParsersFactory
+    {
+        List<ILandXmlAlignmentElementParser> Create(string namespaceName, double stepLength);
+    }
+}
