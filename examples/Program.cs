@@ -5,6 +5,7 @@ var examples = new Dictionary<string, Action<string[]>>
     ["database"] = Examples.DatabaseExample.Run,
     ["core"] = Examples.CoreExample.Run,
     ["rra"] = Examples.RraExample.Run,
+    ["iredes"] = Examples.IredesExample.Run,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

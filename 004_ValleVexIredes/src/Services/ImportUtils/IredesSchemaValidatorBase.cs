@@ -83,9 +83,9 @@ namespace ValleVex.Iredes.Services.ImportUtils
 
         protected string GetSchemaFilePath(string relativePath)
         {
-            // Schema files live in an IREDES folder beside the assembly; the backslash separator
-            // assumes Windows paths.
-            return Path.Combine(AcEnvironment.AssemblyDirectory, $"IREDES\\{relativePath}");
+            // Schema files live in an IREDES folder beside the assembly; the backslashes become the
+            // platform's separator.
+            return Path.Combine(AcEnvironment.AssemblyDirectory, $"IREDES\\{relativePath}".Replace('\\', Path.DirectorySeparatorChar));
         }
 
         protected SchemaValidationResult ValidateAgainstSchemaAndChecksum(string schemaPath, IredesFileInfo iredesFileInfo)

@@ -26,8 +26,8 @@
                 // missing element, is treated as right-oriented.
                 _positionData.CoordinateSystemOrientation =
                     RootElement.GetIredesElementValue("CsysType") == "L"
-                    ? CoordinateSystemOrientation.LeftOriented
-                    : CoordinateSystemOrientation.RightOriented;
+                    ? CoordinateSystemOrientation.LeftHanded
+                    : CoordinateSystemOrientation.RightHanded;
 
                 return _positionData;
             }

@@ -106,8 +106,8 @@
                     expectedChecksumString = _expectedChecksum.ToString("X8", CultureInfo.InvariantCulture);
                 }
                 _validationResult.ErrorMessage =
-                    $"{Resources.EXPECTED_CHECKSUM}: {expectedChecksumString}{System.Environment.NewLine}" +
-                    $"{Resources.ACTUAL_CHECKSUM}: {actualChecksumString}";
+                    string.Format(Resources.EXPECTED_CHECKSUM, expectedChecksumString) + System.Environment.NewLine +
+                    string.Format(Resources.ACTUAL_CHECKSUM, actualChecksumString);
             }
 
             /// <summary>

@@ -1,0 +1,6 @@
+namespace ValleVex.Iredes.Services.EventLogImport
+{
+    public interface IIredesDelayXElementParser : IIredesXElementParser
+    {
+    }
+}

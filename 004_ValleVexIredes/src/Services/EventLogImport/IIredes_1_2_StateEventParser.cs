@@ -1,0 +1,6 @@
+namespace ValleVex.Iredes.Services.EventLogImport
+{
+    public interface IIredes_1_2_StateEventParser : IIredesStateEventParser
+    {
+    }
+}
