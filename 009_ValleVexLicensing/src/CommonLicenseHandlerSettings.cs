@@ -1,6 +1,5 @@
 using ValleVex.Licensing.ApplicationLicenses;
 using ValleVex.Licensing.ApplicationLicenses.RockeyLicense;
-using ValleVex.Licensing.Interfaces;
 using System;
 using System.IO;
 using System.Text;

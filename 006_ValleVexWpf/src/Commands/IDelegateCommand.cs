@@ -1,0 +1,16 @@
+using System.Windows.Input;
+
+namespace ValleVex.Wpf.Commands
+{
+    /// <summary>
+    /// Command whose parameter is typed.
+    /// </summary>
+    public interface IDelegateCommand<in T> : ICommand
+    {
+        bool CanExecute(T parameter);
+
+        void Execute(T parameter);
+
+        void RaiseCanExecuteChanged();
+    }
+}

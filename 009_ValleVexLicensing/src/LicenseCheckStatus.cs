@@ -1,0 +1,12 @@
+namespace ValleVex.Licensing
+{
+    public enum LicenseCheckStatus
+    {
+        Ok,
+        TrialLicense,
+        TrialLicenseExpired,
+        NoLicense,
+        NoHardwareKey,
+        UnknownError
+    }
+}

@@ -1,0 +1,9 @@
+namespace ValleVex.Licensing.LicenseFailure
+{
+    public enum LicenseFailureDialogResult
+    {
+        Cancel,
+        Retry,
+        Demo
+    }
+}

@@ -1,0 +1,65 @@
+using System.IO;
+using ValleVex.Licensing;
+using ValleVex.Licensing.ApplicationLicenses;
+using ValleVex.Licensing.LicenseFailure;
+using ValleVex.Licensing.LicenseSettings;
+using ValleVex.Logging;
+using ValleVex.Threading;
+
+namespace ValleVex.Licensing.Tests
+{
+    public class CommonLicenseHandlerTests
+    {
+        [Theory]
+        [InlineData(false, false)]
+        [InlineData(true, true)]
+        public void Initialize_RefusesWhenEverySourceFails_UnlessTheDemoIsActivated(bool activateDemo, bool expected)
+        {
+            var ini = Path.GetTempFileName();
+            File.WriteAllText(ini, "SearchList=licenceserver\n");
+            var demo = new DemoApplicationLicense();
+            if (activateDemo)
+            {
+                demo.Activate();
+            }
+            var settings = new CommonLicenseHandlerSettings
+            {
+                UseLocalRockeyLicense = true,
+                UseLocalSentinelLicense = true,
+                UseNetworkRockeyLicense = true,
+                UseOfflineLicense = true,
+                UseDemoLicense = true,
+                RockeyIniFilePath = ini,
+            };
+            settings.UseLicenseServer = true;
+            var handler = new CommonLicenseHandler(new NullLogger()) { Settings = settings, DemoApplicationLicense = demo };
+            handler.SetLicenseFailureDialogSettings(new LicenseFailureDialogSettings { ShowDemoButton = true, ShowServerButton = true });
+
+            try
+            {
+                // The failure dialog goes through the invoke handler; one that runs nothing leaves it at Cancel.
+                Assert.Equal(expected, handler.Initialize(new IgnoreInvokeHandler(), ApplicationType.TunnelManager));
+            }
+            finally
+            {
+                settings.UseLicenseServer = false;
+                File.Delete(ini);
+            }
+        }
+
+        [Fact]
+        public void LicenseSettings_ServerIsCheckedOnlyWhileTheServerIsUsed()
+        {
+            var viewModel = new LicenseSettingsViewModel { UseLicenseServer = true, LicenseServer = "not a host" };
+            Assert.NotNull(viewModel[nameof(viewModel.LicenseServer)]);
+            Assert.False(viewModel.IsValid);
+
+            viewModel.UseLicenseServer = false;
+            Assert.True(viewModel.IsValid);
+
+            viewModel.UseLicenseServer = true;
+            viewModel.LicenseServer = "licserver.local";
+            Assert.True(viewModel.IsValid);
+        }
+    }
+}
