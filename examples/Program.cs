@@ -6,6 +6,7 @@ var examples = new Dictionary<string, Action<string[]>>
     ["core"] = Examples.CoreExample.Run,
     ["rra"] = Examples.RraExample.Run,
     ["iredes"] = Examples.IredesExample.Run,
+    ["reporting"] = Examples.ReportingExample.Run,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

@@ -9,18 +9,19 @@ using ValleVex.Logging;
 using ValleVex.Reporting.DataStructures.Tabular;
 using ValleVex.Reporting.DataStructures.Tabular.Cells;
 using ValleVex.Reporting.Pdf;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
-using Orientation = MigraDoc.DocumentObjectModel.Orientation;
-using Paragraph = MigraDoc.DocumentObjectModel.Paragraph;
-using Row = MigraDoc.DocumentObjectModel.Tables.Row;
-using Cell = MigraDoc.DocumentObjectModel.Tables.Cell;
-using Table = MigraDoc.DocumentObjectModel.Tables.Table;
-using Font = MigraDoc.DocumentObjectModel.Font;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
+using Orientation = MigraDocCore.DocumentObjectModel.Orientation;
+using Paragraph = MigraDocCore.DocumentObjectModel.Paragraph;
+using Row = MigraDocCore.DocumentObjectModel.Tables.Row;
+using Cell = MigraDocCore.DocumentObjectModel.Tables.Cell;
+using Table = MigraDocCore.DocumentObjectModel.Tables.Table;
+using Font = MigraDocCore.DocumentObjectModel.Font;
 using Color = System.Drawing.Color;
-using Image = MigraDoc.DocumentObjectModel.Shapes.Image;
+using Image = MigraDocCore.DocumentObjectModel.Shapes.Image;
+using ImageSource = MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource;
 
 namespace ValleVex.Reporting {
 
@@ -82,6 +83,7 @@ namespace ValleVex.Reporting {
                                  IPdfDocumentFooterGenerator pdfDocumentFooterGenerator,
                                  IPdfDocumentColumnWidthCalculator pdfDocumentColumnWidthCalculator ) {
 
+            ImageSource.ImageSourceImpl ??= new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
             _logger = logger;
             _fileGateway = fileGateway;
             _pdfDocumentHeaderGenerator = pdfDocumentHeaderGenerator;
@@ -258,8 +260,8 @@ namespace ValleVex.Reporting {
                     string imagePath = SaveImage( rowBuilders[index].Invoke( columnWidth, rowHeight ) );
 
                     Cell pdfCell = pdfRow.Cells[index];
-                    pdfCell.VerticalAlignment = VerticalAlignment.Center;
-                    pdfCell.AddParagraph().AddImage( imagePath );
+                    pdfCell.VerticalAlignment = MigraDocCore.DocumentObjectModel.Tables.VerticalAlignment.Center;
+                    pdfCell.AddParagraph().AddImage( ImageSource.FromFile( imagePath ) );
                 }
             }
         }
@@ -270,10 +272,10 @@ namespace ValleVex.Reporting {
             pdfTable.AddColumn( GetCentimeterString( AvailableWidth ) );
 
             Cell pdfCell = pdfTable.AddRow().Cells[0];
-            pdfCell.VerticalAlignment = VerticalAlignment.Center;
+            pdfCell.VerticalAlignment = MigraDocCore.DocumentObjectModel.Tables.VerticalAlignment.Center;
 
             string imagePath = SaveImage( documentImageStream.CreateImage() );
-            pdfCell.AddParagraph().AddImage( imagePath );
+            pdfCell.AddParagraph().AddImage( ImageSource.FromFile( imagePath ) );
         }
 
         private string SaveImage( MemoryStream memoryStream ) {
@@ -288,7 +290,7 @@ namespace ValleVex.Reporting {
         /// </summary>
         private void AddImage( string imagePath ) {
             AddEmptySpace( "0.5cm" );
-            Image image = _pdfSection.AddImage( imagePath );
+            Image image = _pdfSection.AddImage( ImageSource.FromFile( imagePath ) );
             image.Width = GetCentimeterString( AvailableWidth );
             image.LockAspectRatio = true;
             image.RelativeVertical = RelativeVertical.Line;
@@ -436,9 +438,9 @@ namespace ValleVex.Reporting {
             return pdfRow;
         }
 
-        private static MigraDoc.DocumentObjectModel.Color ToMigraColor( Color color ) {
+        private static MigraDocCore.DocumentObjectModel.Color ToMigraColor( Color color ) {
             // The alpha channel is dropped, so the header and border colours are always opaque.
-            return new MigraDoc.DocumentObjectModel.Color( color.R, color.G, color.B );
+            return new MigraDocCore.DocumentObjectModel.Color( color.R, color.G, color.B );
         }
 
         private void CreateColumns( DocumentTable table, Table pdfTable )
@@ -476,8 +478,8 @@ namespace ValleVex.Reporting {
             }
         }
 
-        private static MigraDoc.DocumentObjectModel.Font CreateHeaderFont( Color textColor ) {
-            return new MigraDoc.DocumentObjectModel.Font {
+        private static MigraDocCore.DocumentObjectModel.Font CreateHeaderFont( Color textColor ) {
+            return new MigraDocCore.DocumentObjectModel.Font {
                 Name = ArialFont,
                 Size = BreadTextSize,
                 Color = ToMigraColor( textColor )
@@ -515,7 +517,7 @@ namespace ValleVex.Reporting {
                     Color backgroundColor = cell.BackgroundColor.Value;
                     // Unlike ToMigraColor, this keeps the alpha channel, so a cell's own
                     // background can be translucent.
-                    var color = new MigraDoc.DocumentObjectModel.Color( backgroundColor.A, backgroundColor.R,
+                    var color = new MigraDocCore.DocumentObjectModel.Color( backgroundColor.A, backgroundColor.R,
                         backgroundColor.G, backgroundColor.B );
                     pdfCell.Shading.Color = color;
                 }
@@ -523,11 +525,11 @@ namespace ValleVex.Reporting {
             }
         }
 
-        private void SetText( Cell cell, string text, MigraDoc.DocumentObjectModel.Font font ) {
+        private void SetText( Cell cell, string text, MigraDocCore.DocumentObjectModel.Font font ) {
             cell.AddParagraph().AddFormattedText( text, font );
         }
 
-        private void SetText( Cell cell, string text, MigraDoc.DocumentObjectModel.Font font,
+        private void SetText( Cell cell, string text, MigraDocCore.DocumentObjectModel.Font font,
                               ParagraphAlignment alignment ) {
             Paragraph paragraph = cell.AddParagraph();
             paragraph.Format.Alignment = alignment;

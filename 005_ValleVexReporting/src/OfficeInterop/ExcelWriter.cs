@@ -5,7 +5,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using ValleVex.Logging;
-using Excel;
+using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace ValleVex.Reporting.OfficeInterop
 {

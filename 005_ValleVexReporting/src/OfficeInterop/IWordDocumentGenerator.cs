@@ -2,6 +2,7 @@ using System.Drawing;
 using Microsoft.Office.Interop.Word;
 using Bitmap = System.Drawing.Bitmap;
 using Font = Microsoft.Office.Interop.Word.Font;
+using Range = Microsoft.Office.Interop.Word.Range;
 
 namespace ValleVex.Reporting.OfficeInterop
 {

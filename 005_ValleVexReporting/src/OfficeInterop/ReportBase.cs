@@ -3,6 +3,7 @@ using System.Drawing;
 namespace ValleVex.Reporting.OfficeInterop
 {
     using ValleVex.Reporting.WordTable;
+    using Word = Microsoft.Office.Interop.Word;
 
     /// <summary>
     /// Base for Word reports: each instance owns one WordDocumentGenerator and passes calls to it,

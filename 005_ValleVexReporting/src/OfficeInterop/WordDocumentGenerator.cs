@@ -265,6 +265,15 @@ namespace ValleVex.Reporting.OfficeInterop
         }
 
         /// <summary>
+        ///     Set the text of a bookmark that must have been defined in the Word template
+        /// </summary>
+        public void InsertBookMarkText(string bookMark, string text)
+        {
+            object name = bookMark;
+            _wordDocument.Bookmarks.get_Item(ref name).Range.Text = text;
+        }
+
+        /// <summary>
         ///     Move the selection cursor to the beginning of the document
         /// </summary>
         public void MoveSelectionToBeginningOfDocument()

@@ -1,5 +1,5 @@
 using ValleVex.Io.TempFile;
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 
 namespace ValleVex.Reporting.Pdf
 {

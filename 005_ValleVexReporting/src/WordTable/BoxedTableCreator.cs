@@ -5,6 +5,7 @@ using ValleVex.Reporting.OfficeInterop;
 using Microsoft.Office.Interop.Word;
 using Cell = ValleVex.Reporting.DataStructures.Tabular.Cells.Cell;
 using Row = Microsoft.Office.Interop.Word.Row;
+using Table = Microsoft.Office.Interop.Word.Table;
 
 namespace ValleVex.Reporting.WordTable
 {

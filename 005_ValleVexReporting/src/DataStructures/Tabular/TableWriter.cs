@@ -106,8 +106,7 @@ namespace ValleVex.Reporting.DataStructures.Tabular
 
         public string WriteSeparatedString(Table table)
         {
-            // The separator passed on is a comma followed by a line break.
-            var separator = "," + Environment.NewLine;
+            var separator = ",";
             return table.ToFormattedString(separator);
         }
     }

@@ -1,0 +1,7 @@
+namespace ValleVex.Reporting
+{
+    public interface IPdfDocumentWriter
+    {
+        bool WriteDocument(WriteDocumentParameters parameters);
+    }
+}
