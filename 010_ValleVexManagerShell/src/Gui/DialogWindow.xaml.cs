@@ -142,7 +142,7 @@ namespace ValleVex.ManagerShell.Gui
             // while the content is invalid.
             if (_dialogControl.IsOkButtonToolTipVisibleWhenNotValid && !this.IsValid())
             {
-                Common.Wpf.Controls.ValidationMessaging.ValidationMessage.ShowPopup(_okButton, 3000);
+                ValleVex.Wpf.Controls.ValidationMessaging.ValidationMessage.ShowPopup(_okButton, 3000);
                 e.Handled = true;
             }
         }
@@ -151,7 +151,7 @@ namespace ValleVex.ManagerShell.Gui
         {
             // The popup is anchored to the OK button, so it is hidden here or it could stay on
             // screen after the dialog closes.
-            Common.Wpf.Controls.ValidationMessaging.ValidationMessage.HidePopupIfOpen(_okButton);
+            ValleVex.Wpf.Controls.ValidationMessaging.ValidationMessage.HidePopupIfOpen(_okButton);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

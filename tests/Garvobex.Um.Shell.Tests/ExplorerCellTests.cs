@@ -1,0 +1,80 @@
+using System.Globalization;
+using ValleVex.ManagerShell.Interfaces.Explorer;
+
+namespace Garvobex.Um.Shell.Tests
+{
+    public class ExplorerCellTests
+    {
+        [Fact]
+        public void Double_cell_formats_and_parses_invariant_and_keeps_the_round_tripped_value()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            var cell = new DoubleExplorerCell(1.26, "0.0");
+
+            Assert.Equal("1.3", cell.Text);
+            Assert.Equal(1.3, cell.Value);
+
+            cell.Text = "2.5";
+            Assert.Equal(2.5, cell.Value);
+            cell.Text = " ";
+            Assert.Equal(0, cell.Value);
+        }
+
+        [Fact]
+        public void Date_cell_loses_what_its_format_leaves_out()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var cell = new DateTimeExplorerCell(new DateTime(2020, 1, 2, 3, 4, 5), d => d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+
+            Assert.Equal("2020-01-02", cell.Text);
+            Assert.Equal(new DateTime(2020, 1, 2), cell.Value);
+        }
+
+        [Fact]
+        public void Typed_cells_compare_by_value_not_by_text()
+        {
+            var nine = new DoubleExplorerCell(9, "0");
+            var ten = new DoubleExplorerCell(10, "0");
+
+            Assert.True(nine.CompareTo(ten) < 0);
+            Assert.True(ten.CompareTo((object)nine) > 0);
+            Assert.Equal(0, nine.CompareTo((object)new DoubleExplorerCell(9, "0")));
+        }
+
+        [Fact]
+        public void A_typed_cell_compares_anything_else_as_null()
+        {
+            var cell = new DoubleExplorerCell(-5, "0");
+
+            Assert.Equal(1, cell.CompareTo((object)new TextExplorerCell("-5")));
+            Assert.Equal(1, cell.CompareTo((object)null));
+        }
+
+        [Theory]
+        [InlineData("file2", "file10", -1)]
+        [InlineData("File10", "file10", 0)]
+        [InlineData("b", "a100", 1)]
+        public void Text_cells_sort_like_file_names_against_any_cell(string x, string y, int expectedSign)
+        {
+            var cell = new TextExplorerCell(x);
+
+            Assert.Equal(expectedSign, Math.Sign(cell.CompareTo(new TextExplorerCell(y))));
+            Assert.Equal(expectedSign, Math.Sign(cell.CompareTo(new ExplorerCellDefaultComparer<string>(y, new ExplorerStringConverter<string>(s => s, s => s)))));
+        }
+
+        [Fact]
+        public void Text_cell_reads_a_typed_cell_by_its_text_and_anything_else_as_null()
+        {
+            Assert.True(new TextExplorerCell("10").CompareTo(new DoubleExplorerCell(9, "0")) > 0);
+            Assert.Equal(1, new TextExplorerCell("a").CompareTo("a"));
+        }
+
+        [Fact]
+        public void Default_comparer_orders_strings_naturally_and_other_types_by_CompareTo()
+        {
+            Assert.True(new DefaultComparer<string>().Compare("x9", "x10") < 0);
+            Assert.True(new DefaultComparer<string>().Compare(null, "a") < 0);
+            Assert.True(new DefaultComparer<int>().Compare(10, 9) > 0);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Reflection;
+using ValleVex.ManagerShell.Dialogs.CancelProgressBar;
+using ValleVex.ManagerShell.Properties;
+
+namespace Garvobex.Um.Shell.Tests
+{
+    public class ShellResourceTests
+    {
+        [Fact]
+        public void Every_text_of_the_shell_resources_is_found()
+        {
+            // The text keys are the upper-case ones; reading an image entry would need System.Drawing.
+            var textKeys = typeof(Resources).GetProperties(BindingFlags.Public | BindingFlags.Static)
+                .Select(p => p.Name).Where(name => name.All(c => char.IsUpper(c) || c == '_')).ToList();
+
+            Assert.Equal(37, textKeys.Count);
+            Assert.All(textKeys, key => Assert.False(string.IsNullOrWhiteSpace(Resources.ResourceManager.GetString(key)), key));
+            Assert.Equal("Cut", Resources.CUT);
+        }
+
+        [Fact]
+        public void A_task_result_is_NotExecuted_until_set()
+        {
+            Assert.Equal(TaskResult.NotExecuted, default(TaskResult));
+            Assert.Equal(TaskResult.Cancelled, new TaskCompletedEventArgs(TaskResult.Cancelled).TaskResult);
+        }
+    }
+}
