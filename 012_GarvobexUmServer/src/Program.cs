@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Serilog;
 using Serilog.Settings.Configuration;
@@ -27,7 +28,9 @@ namespace Garvobex.Um.Server
 			try
 			{
 				Log.Information("Starting up");
-				CreateHostBuilder(args, configuration).Build().Run();
+				var host = CreateHostBuilder(args, configuration).Build();
+				CreateSchemaIfEmpty(host);
+				host.Run();
 			}
 			catch (Exception ex)
 			{
@@ -45,10 +48,28 @@ namespace Garvobex.Um.Server
 		
 		public static IHostBuilder CreateHostBuilder(string[] args, IConfigurationRoot configuration) =>
 			Host.CreateDefaultBuilder(args)
+				.UseSerilog()
 				.ConfigureWebHostDefaults(webBuilder => webBuilder
-					.UseSerilog()
 					.UseConfiguration(configuration)
 					.UseStartup<Startup>())
 				.UseWindowsService();
+
+		/// <summary>
+		/// Runs schema.sql, shipped beside the program, on a database that has no tables yet; both
+		/// contexts share that one database.
+		/// </summary>
+		public static void CreateSchemaIfEmpty(IHost host)
+		{
+			using var scope = host.Services.CreateScope();
+			var connection = scope.ServiceProvider.GetRequiredService<Planning.PlanningContext>().Database.GetDbConnection();
+			connection.Open();
+			using var command = connection.CreateCommand();
+			command.CommandText = "SELECT count(*) FROM sqlite_master WHERE type = 'table'";
+			if ((long)command.ExecuteScalar() == 0)
+			{
+				command.CommandText = System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "schema.sql"));
+				command.ExecuteNonQuery();
+			}
+		}
 	}
 }

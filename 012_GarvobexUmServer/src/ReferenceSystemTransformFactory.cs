@@ -26,8 +26,8 @@ namespace Garvobex.Um.Server
             if (refZAxisUnitVector == AcPoint.UnitVectorZ) return p => p - origin;
             
             // Fails for an axis parallel but opposite to Z, whose cross product with Z is zero.
-            var refYAxisUnitVector = AcPoint.UnitVectorZ.CrossProduct(refZAxisUnitVector).Normalize();
-            var refXAxisUnitVector = refZAxisUnitVector.CrossProduct(refYAxisUnitVector).Normalize();
+            var refXAxisUnitVector = AcPoint.UnitVectorZ.CrossProduct(refZAxisUnitVector).Normalize();
+            var refYAxisUnitVector = refZAxisUnitVector.CrossProduct(refXAxisUnitVector).Normalize();
             
             // The rows are the new axes, so the inverse maps world offsets into local coordinates.
             var rotationMatrix = new AcMatrix(refXAxisUnitVector, refYAxisUnitVector, refZAxisUnitVector).GetInverse();

@@ -1,6 +1,5 @@
 using ValleVex.Extensions;
 using Garvobex.Um.Core.Mwd;
-using Garvobex.Um.Server.Analysis.Mwd;
 using Newtonsoft.Json;
 
 namespace Garvobex.Um.Server.Analysis

@@ -58,7 +58,7 @@ namespace Garvobex.Um.Server.Analysis
                 // The workbook is saved and the package closed before rewinding; otherwise the
                 // stream would not hold the finished package.
                 workbookPart.Workbook.Save();
-                document.Close();
+                document.Dispose();
 
                 stream.Seek(0, SeekOrigin.Begin);
                 return stream;

@@ -1,5 +1,6 @@
 using Garvobex.Um.Core;
 using Garvobex.Um.Server.Analysis.Tunnels;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using System;
 

@@ -1,4 +1,3 @@
-using Garvobex.Common.Response;
 using Garvobex.Um.Core;
 using Garvobex.Um.Server.Analysis.Sites.GetMwdColorSettings;
 using Garvobex.Um.Server.Analysis.Sites.GetSiteReport;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ValleVex;
-using Garvobex.Common;
 
 namespace Garvobex.Um.Server.Analysis.Tunnels
 {

@@ -6,28 +6,29 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
     public static class HoleTypeExtensions
     {
         /// <summary>
-        /// Temporary bolts count as blast holes, while permanent side and below-floor bolts count
-        /// as Others; only RoofBolt maps to Bolt.
+        /// Charged and relief holes of the face count as blast holes, bolts and injection holes
+        /// have their own categories, and probe, reference and other support holes count as Others.
+        /// Every HoleType has an entry.
         /// </summary>
         private static readonly Dictionary<HoleType, HoleTypeCategory> _categories = new Dictionary<HoleType, HoleTypeCategory>()
         {
-            { HoleType.CenterCut, HoleTypeCategory.Blast },
-            { HoleType.ContourCharged, HoleTypeCategory.Blast },
-            { HoleType.LifterAndFloor, HoleTypeCategory.Blast },
-            { HoleType.SideCharged, HoleTypeCategory.Blast },
-            { HoleType.Uncharged, HoleTypeCategory.Blast },
-            { HoleType.RoofBolt, HoleTypeCategory.Bolt },
-            { HoleType.RoofInject, HoleTypeCategory.Injection},
-            { HoleType.SideTemporaryBolt, HoleTypeCategory.Blast },
-            { HoleType.CenterTemporaryBolt, HoleTypeCategory.Blast },
-            { HoleType.BelowFloorTemporaryBolt, HoleTypeCategory.Blast },
+            { HoleType.Cut, HoleTypeCategory.Blast },
+            { HoleType.Contour, HoleTypeCategory.Blast },
+            { HoleType.Bottom, HoleTypeCategory.Blast },
+            { HoleType.Easer, HoleTypeCategory.Blast },
+            { HoleType.Reaming, HoleTypeCategory.Blast },
+            { HoleType.Bolt, HoleTypeCategory.Bolt },
+            { HoleType.Injection, HoleTypeCategory.Injection},
+            { HoleType.SecondContour, HoleTypeCategory.Blast },
+            { HoleType.Help, HoleTypeCategory.Blast },
             { HoleType.Undefined, HoleTypeCategory.Undefined },
-            { HoleType.Explorative, HoleTypeCategory.Others },
-            { HoleType.SideInject, HoleTypeCategory.Injection},
-            { HoleType.TunnelPath, HoleTypeCategory.Others },
-            { HoleType.Miscellaneous, HoleTypeCategory.Others },
-            { HoleType.SideBolt, HoleTypeCategory.Others },
-            { HoleType.BelowFloorBolt, HoleTypeCategory.Others },
+            { HoleType.Probe, HoleTypeCategory.Others },
+            { HoleType.Grout, HoleTypeCategory.Injection},
+            { HoleType.Reference, HoleTypeCategory.Others },
+            { HoleType.Others, HoleTypeCategory.Others },
+            { HoleType.Casing, HoleTypeCategory.Others },
+            { HoleType.Spiling, HoleTypeCategory.Others },
+            { HoleType.Cleaning, HoleTypeCategory.Others },
         };
 
         /// <summary>

@@ -16,6 +16,6 @@ public interface ITunnelSummaryService
     /// <summary>
     /// The Created date travels with the summary so a caller can store it with the cache entry.
     /// </summary>
-    Task<Result<(DateTime Created, TunnelSummary Summary)>> Get(Guid id);
-    (DateTime Created, TunnelSummary Summary) Get(Tunnel tunnel);
+    Task<Result<(DateTime CreationDate, TunnelSummary TunnelSummary)>> Get(Guid id);
+    (DateTime CreationDate, TunnelSummary TunnelSummary) Get(Tunnel tunnel);
 }

@@ -1,10 +1,8 @@
-using Garvobex.Um.Server.Analysis.Projections;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using ValleVex;
 using ValleVex.AcMath;
-using ValleVex.UniqueTimes;
 using Microsoft.EntityFrameworkCore;
 
 namespace Garvobex.Um.Server.Analysis.Tunnels
@@ -164,7 +162,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
             _pullLengthCalculator = pullLengthCalculator;
         }
 
-        public async Task<Result<(DateTime lastUpdated, TunnelSummary)>> Get(Guid id)
+        public async Task<Result<(DateTime CreationDate, TunnelSummary TunnelSummary)>> Get(Guid id)
         {
             // Rounds with their drilled holes, and coordinates, are loaded eagerly because the
             // summary reads them from the tunnel in memory. Dropping an Include makes those
@@ -183,7 +181,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
             return Get(tunnel).ToOk();
         }
 
-        public (DateTime lastUpdated, TunnelSummary) Get(Tunnel tunnel)
+        public (DateTime CreationDate, TunnelSummary TunnelSummary) Get(Tunnel tunnel)
         {
             // lastUpdated is the time this summary was computed, not a time taken from tunnel
             // data.

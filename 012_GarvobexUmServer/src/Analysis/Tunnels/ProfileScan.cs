@@ -16,7 +16,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
         /// <summary>
         /// Gets or sets the log type.
         /// </summary>
-        public ProfileLogType LogType { get; set; } = ProfileLogType.Advancing;
+        public ProfileLogType LogType { get; set; } = ProfileLogType.Profiler;
 
         /// <summary>
         /// Gets or sets the navigation details.
@@ -133,7 +133,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
             }
             // Each point is converted from the reference system to the geo system using the stored
             // rotation and translation.
-            return serializer.DeserializeWithColor(PointsByteArray).Select(p => (new ReferenceSystemCoordinate(p.Point.X, p.Point.Y, p.Point.Z), p.Color.ToJust()))
+            return serializer.DeserializeWithColor(PointsByteArray).Select(p => (new ReferenceSystemCoordinate(p.Item1.X, p.Item1.Y, p.Item1.Z), p.Item2.ToJust()))
                              .Select(p => (p.Item1.TransformToGeoSystem(RotationMatrix, TranslationVector), p.Item2))
                              .ToList();
         }

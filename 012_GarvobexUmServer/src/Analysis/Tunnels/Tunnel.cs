@@ -80,7 +80,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
             return Result<Unit>.Ok(Unit.Value);
         }
 
-        public Result<Unit> AddProfileScan(IReadOnlyCollection<(GeoSystemCoordinate, ManagerUtils.AcColor)> profileScanPoints, DateTime navigationDate)
+        public Result<Unit> AddProfileScan(IReadOnlyCollection<(GeoSystemCoordinate, ValleVex.ManagerUtils.AcColor)> profileScanPoints, DateTime navigationDate)
         {
             // Only the first point picks the pose, so the whole scan is placed at the section
             // nearest that point; an empty collection throws here.
@@ -160,7 +160,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
         /// Rounds are sorted by the average start section of their blast holes and paired with the
         /// next one; a pair is kept only if its first round has at least one bolt hole.
         /// </summary>
-        public IEnumerable<(int numberOfHoles, double sectionDistance, Maybe<double> minutesPerSection)> RoundAggregates() => from rounds in Rounds.OrderBy(r => r.GetAverageDrilledBlastHolesStartSection()).Windowed(2)
+        public IEnumerable<(int numberOfBooms, double length, Maybe<double> averagePull)> RoundAggregates() => from rounds in Rounds.OrderBy(r => r.GetAverageDrilledBlastHolesStartSection()).Windowed(2)
                                                                                                                               let numberOfHoles = rounds.First().DrilledHoles
                                                                                                                               where !numberOfHoles.All(h => h.Category != HoleTypeCategory.Bolt)
                                                                                                                               let numberOfHolesDistinct = numberOfHoles.Select(h => h.BoomIndex).Distinct().Count()

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ValleVex;
-using ValleVex.UniqueTimes;
-using Garvobex.Um.Server.Analysis.Projections;
 using Garvobex.Um.Server.Analysis.Tunnels.GetBoltReport;
 using Garvobex.Um.Server.Analysis.Tunnels.GetDrilledHoleOutlines;
 using Garvobex.Um.Server.Analysis.Tunnels.GetDrilledHoles;

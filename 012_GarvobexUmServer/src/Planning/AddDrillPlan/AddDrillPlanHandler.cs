@@ -16,7 +16,7 @@ namespace Garvobex.Um.Server.Planning.AddDrillPlan
 
         public async Task<Result<Guid>> Handle(AddDrillPlanCommand command)
         {
-            var tunnel = await _context.Tunnels.AsQueryable().FirstOrDefaultAsync(t => t.Id == command.TunnelId);
+            var tunnel = await _context.Tunnels.Include(t => t.DrillPlans).FirstOrDefaultAsync(t => t.Id == command.TunnelId);
             if (tunnel == null) { return Result<Guid>.Error(Error.TunnelNotFound); }
 
             tunnel.AddDrillPlan(command.Name, RigFamily.Unknown, command.HoleLines.ToList());

@@ -36,8 +36,8 @@ namespace Garvobex.Um.Server.Planning.EntityConfigurations
             builder.Property<string>("FileName")
                 .DefaultsTo(string.Empty);
 
-            ConfigureMwd(builder, nameof(Tunnel.MwdMapping));
-            ConfigureMwd(builder, nameof(Tunnel.MwdSlicing));
+            ConfigureMwd(builder, "MwdMapping");
+            ConfigureMwd(builder, "MwdSlicing");
         }
 
         private static void ConfigureMwd(EntityTypeBuilder<Tunnel> builder, string mwdSetting)

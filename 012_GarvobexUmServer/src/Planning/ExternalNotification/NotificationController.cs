@@ -1,7 +1,6 @@
 using System;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
-using Garvobex.Common;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Primitives;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MediatR;
-using Garvobex.Common;
 using Garvobex.Um.Server.Planning.Events;
 using Microsoft.EntityFrameworkCore;
 

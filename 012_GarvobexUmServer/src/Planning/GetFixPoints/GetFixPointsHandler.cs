@@ -1,4 +1,3 @@
-using Garvobex.Common;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ValleVex;
-using ValleVex.Mathematics.Extensions;
-using Garvobex.Common;
 using Microsoft.EntityFrameworkCore;
 using MaybeExtensions = ValleVex.MaybeExtensions;
 

@@ -54,7 +54,7 @@ namespace Garvobex.Um.Server.Planning.Sites
                         tunnelLine,
                         request.DrillPlans.Select(dp => (
                                     dp.Name,
-                                    dp.IsSimba ? RigFamily.Simba : RigFamily.Selfload,
+                                    dp.IsSimba ? RigFamily.Simba : RigFamily.Boomer,
                                     dp.Holes.Select(h => new GeoSystemLine(h.StartPointInGeoSystem.ToGeoCoordinate(), h.EndPointInGeoSystem.ToGeoCoordinate()))
                                 )
                             )

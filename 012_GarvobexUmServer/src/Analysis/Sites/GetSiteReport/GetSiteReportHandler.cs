@@ -4,7 +4,6 @@ namespace Garvobex.Um.Server.Analysis.Sites.GetSiteReport
 	using System.Linq;
 	using System.Threading.Tasks;
 	using ValleVex;
-	using Atlas.CSharp.Extensions;
 	using Garvobex.Um.Server.Analysis.Tunnels.GetTunnelSummary;
 	using Microsoft.EntityFrameworkCore;
 	using Tunnels;

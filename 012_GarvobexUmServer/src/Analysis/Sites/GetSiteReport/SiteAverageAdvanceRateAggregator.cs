@@ -3,7 +3,6 @@ namespace Garvobex.Um.Server.Analysis.Sites.GetSiteReport
 	using System.Collections.Generic;
 	using System.Linq;
 	using ValleVex;
-	using Atlas.CSharp.Extensions;
 	using Tunnels;
 
 	public class SiteAverageAdvanceRateAggregator : ISiteAverageAdvanceRateAggregator

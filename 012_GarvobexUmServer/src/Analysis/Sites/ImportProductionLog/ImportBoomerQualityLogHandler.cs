@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Garvobex.Um.Core;
 using Garvobex.Um.Core.Parsers.QualityLog.Boomer;
-using Garvobex.Um.Server.Analysis.Holes;
 using Garvobex.Um.Server.Analysis.Tunnels;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
@@ -95,7 +94,7 @@ namespace Garvobex.Um.Server.Analysis.Sites.ImportProductionLog
                 log.NavigationData.TranslationVector.ToTranslationVector(),
                 log.StartLogDate,
                 log.EndLogDate,
-                RigFamily.Undefined,
+                RigFamily.Unknown,
                 new RoundLogInformation
                 {
                     DrillPlanFileName = log.DrillPlanFilename,

@@ -7,14 +7,14 @@ using ValleVex.AcMath;
 using Garvobex.Um.Core;
 using Garvobex.Um.Core.CoordinateSystem;
 using Garvobex.Um.Core.Parsers.QualityLog.Iredes;
-using Garvobex.Um.Server.Analysis.Holes;
 using Garvobex.Um.Server.Analysis.Tunnels;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using CoordinateSystem = Garvobex.Um.Core.CoordinateSystem.CoordinateSystem;
 
 namespace Garvobex.Um.Server.Analysis.Sites.ImportProductionLog
 {
+    using CoordinateSystem = Garvobex.Um.Core.CoordinateSystem.CoordinateSystem;
+
     /// <summary>
     /// Imports one IREDES quality log as a new round, converting hole points into the site's
     /// reference coordinates according to the rig family.
@@ -102,7 +102,7 @@ namespace Garvobex.Um.Server.Analysis.Sites.ImportProductionLog
                 log.NavigationData.TranslationVector.ToTranslationVector(),
                 log.StartLogDate,
                 log.EndLogDate,
-                log.RigFamily == RigFamily.Rig211 ? RigFamily.Undefined : log.RigFamily,
+                log.RigFamily == RigFamily.Unknown ? RigFamily.Unknown : log.RigFamily,
                 new RoundLogInformation
                 {
                     DrillPlanIdRef = log.DrillPlanIdRef,
@@ -121,12 +121,12 @@ namespace Garvobex.Um.Server.Analysis.Sites.ImportProductionLog
         }
 
         /// <summary>
-        /// Jumbo and Bolter logs use the site's own axes and orientation; all other families,
-        /// including Rig211, use the fixed IREDES tunnel reference system.
+        /// Boomer and Boltec logs use the site's own axes and orientation; all other families,
+        /// including Unknown, use the fixed IREDES tunnel reference system.
         /// </summary>
         private static Func<AcPoint, ReferenceSystemCoordinate> CreateTransform(RigFamily rigFamily, Site site)
         {
-            var coordinateSytem = rigFamily == RigFamily.Jumbo || rigFamily == RigFamily.Bolter
+            var coordinateSytem = rigFamily == RigFamily.Boomer || rigFamily == RigFamily.Boltec
                 ? GetSiteCoordinateSystem(site)
                 : CoordinateSystem.IredesTunnelReferenceCoordinateSystem;
 

@@ -38,9 +38,9 @@ namespace Garvobex.Um.Server.Analysis.Sites.ImportProductionLog
 			// Any format without an importer yields FileTypeNotSupported instead of throwing.
 			return fileType switch
 			{
-				LogFileType.Iredes => await _importIredesQualityLogHandler.Handle(siteId, fileName, content),
-				LogFileType.Boomer => await _importBoomerQualityLogHandler.Handle(siteId, fileName, content),
-				LogFileType.Welneno  => await _importWelnenoProfileLogHandler.Handle(siteId, fileName, content),
+				LogFileType.IredesQualityLog => await _importIredesQualityLogHandler.Handle(siteId, fileName, content),
+				LogFileType.BoomerQualityLog => await _importBoomerQualityLogHandler.Handle(siteId, fileName, content),
+				LogFileType.WelnenoProfileLog  => await _importWelnenoProfileLogHandler.Handle(siteId, fileName, content),
 				_                  => Result<Unit>.Error(Error.FileTypeNotSupported)
 			};
 		}

@@ -1,5 +1,4 @@
 using ValleVex;
-using Garvobex.Common.Response;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using ValleVex.AcMath;
 using ValleVex.Extensions;
 using ValleVex.Mathematics.Geometry.Primitives;
 using ValleVex.Utils;
-using Garvobex.Common;
 using Garvobex.Um.Core;
 using Garvobex.Um.Core.Mwd;
 using Garvobex.Um.Server.Analysis.Tunnels.GetVolumeStatistics;

@@ -37,7 +37,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels.GetTunnelProfile
             var result = tunnel
                 .ProfileScans
                 .Select(scan => new GetTunnelProfileResult(
-                    scan.Points.Select(x => new ScanPoint(x.coordinate.ToCoordinate(), x.Color.Map(c => new Color(c.Red, c.Green, c.Blue))))));
+                    scan.Points.Select(x => new ScanPoint(x.Point.ToCoordinate(), x.Color.Map(c => new Color(c.Red, c.Green, c.Blue))))));
 
             return Result.Ok(result);
         }

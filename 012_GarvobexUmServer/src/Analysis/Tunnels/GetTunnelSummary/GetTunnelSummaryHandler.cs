@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ValleVex.Extensions;
-using static ValleVex.Maybe;
 
 namespace Garvobex.Um.Server.Analysis.Tunnels.GetTunnelSummary
 {

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ValleVex;
-using ValleVex.MathExtensions;
 using ValleVex.Mathematics.Geometry.Primitives;
-using ValleVex.Mathematics.MathExtensions;
 using Garvobex.Um.Core;
-using Garvobex.Um.Server.Analysis.Tunnels.Analyze;
-using Garvobex.Um.Server.Analysis.Tunnels.GetProfiledAverageMaxWidth;
 using Garvobex.Um.Server.Analysis.Tunnels.GetSlice;
 using Microsoft.EntityFrameworkCore;
 using Range = Garvobex.Um.Core.Range;
-using SectionNumber = Garvobex.Um.Core.SectionNumber;
+using SectionNumber = Garvobex.Um.Server.SectionNumber;
 
 namespace Garvobex.Um.Server.Analysis.Tunnels.GetVolumeStatistics
 {

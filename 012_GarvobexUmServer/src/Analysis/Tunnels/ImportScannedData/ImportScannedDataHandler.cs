@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using ValleVex.ManagerUtils;
-using Garvobex.Um.Server.Analysis.Projections;
 using Microsoft.EntityFrameworkCore;
 
 namespace Garvobex.Um.Server.Analysis.Tunnels.ImportScannedData
