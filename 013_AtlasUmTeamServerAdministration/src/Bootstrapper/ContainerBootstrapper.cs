@@ -49,7 +49,7 @@ namespace Atlas.Um.TeamServerAdministration.Bootstrapper
 
                 x.For<ILicenseHandler>().Singleton().Use<LocalLicenseHandler>();
                 // Every resolve hands out the one process-wide InvokeHandlerSingleton instance.
-                x.For<IInvokeHandler>().Singleton().Use(GetInvokeHandler);
+                x.For<IInvokeHandler>().Singleton().Use(() => GetInvokeHandler());
 
                 x.For<ISelectFolderDialog>().Use(context => 
                     new SelectFolderDialog(context.GetInstance<ValleVex.Utils.IDirectoryValidator>()));

@@ -72,6 +72,8 @@ namespace Atlas.Um.TeamServerService.Bootstrapper
 					new ValleVex.Database.SqlCe4Engine(cxt.GetInstance<IDatabasePathProvider>().Um10DatabasePath));
 				x.For<ISqlCeScriptingFactory>().Use<SqlCeScriptingFactory>();
 				x.For<IForeignKeyController>().Use<SqliteForeignKeyController>();
+				x.For<IUpgradeScriptProvider>().Use<SqlCeUmUpgradeScriptProvider>();
+				x.For<IUpgradeActionProvider>().Use<SqlCeUmUpgradeActionProvider>();
 			});
 		}
 

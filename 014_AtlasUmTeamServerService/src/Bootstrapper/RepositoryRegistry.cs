@@ -1,4 +1,4 @@
-using StructureMap.Configuration.DSL;
+using StructureMap;
 using Atlas.Um.Bul.Persistence.DatabaseRepositories;
 using Atlas.Um.Bul.Persistence.Interfaces;
 using Atlas.Um.Bul.Persistence.StructureMap;

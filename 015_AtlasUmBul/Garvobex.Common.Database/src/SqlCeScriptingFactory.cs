@@ -1,0 +1,6 @@
+namespace ISqlCeScripting
+{
+    public class SqlCeScriptingFactory : ISqlCeScriptingFactory
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Atlas.Um.Bul.Common.Licensing
+{
+    public class LocalLicenseHandler : ILicenseHandler
+    {
+    }
+}

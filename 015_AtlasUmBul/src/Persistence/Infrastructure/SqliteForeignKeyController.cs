@@ -1,0 +1,6 @@
+namespace Atlas.Um.Bul.Persistence.Infrastructure
+{
+    public class SqliteForeignKeyController : IForeignKeyController
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Atlas.Um.Bul.Persistence.Interfaces
+{
+    public interface IAreaRepository
+    {
+    }
+}
