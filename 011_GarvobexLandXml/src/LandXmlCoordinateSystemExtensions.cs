@@ -14,10 +14,7 @@ namespace Garvobex.LandXml
             return new AcPoint(point.Y, point.X, point.Z);
         }
 
-        public static AcPoint ToLandXmlCoordinateSystem(this AcPoint point)
-        {
-            return new AcPoint(point.Y, point.X, point.Z);
-        }
+        public static AcPoint ToLandXmlCoordinateSystem(this AcPoint point) => point.ToMathCoordinateSystem();
 
         public static AcLine ToMathCoordinateSystem(this LandXmlCurveGeometry curve)
         {

@@ -6,13 +6,6 @@ namespace IxMilia.Dxf
 {
     public struct DxfPoint
     {
-        public DxfPoint(double x, double y, double z)
-        {
-            X = x;
-            Y = y;
-            Z = z;
-        }
-
         public double X { get; set; }
         public double Y { get; set; }
         public double Z { get; set; }

@@ -24,7 +24,7 @@ namespace Microsoft.Office.Interop.Word
     public enum WdAutoFitBehavior { wdAutoFitContent = 1, wdAutoFitWindow = 2 }
     public enum WdSaveFormat { wdFormatDocument = 0 }
     public enum WdUnits { wdCharacter = 1 }
-    public enum WdMovementType { wdMove = 0, wdExtend = 1 }
+    public enum WdMovementType { wdExtend = 1 }
 
     public class _Application
     {
@@ -234,7 +234,6 @@ namespace Microsoft.Office.Interop.Word
             _sections.Add(new Section());
         }
 
-        public int Count => _sections.Count;
         public Section this[int index] => _sections[index - 1];
         public Section Last => _sections[_sections.Count - 1];
 

@@ -16,7 +16,7 @@ namespace Serilog
             var prefix = settingPrefix == null ? "serilog:" : settingPrefix + ":serilog:";
             var appSettings = ConfigurationManager.AppSettings;
             var settings = appSettings.AllKeys
-                .Where(key => key != null && key.StartsWith(prefix, StringComparison.Ordinal))
+                .Where(key => key.StartsWith(prefix, StringComparison.Ordinal))
                 .ToDictionary(key => key.Substring(prefix.Length), key => Environment.ExpandEnvironmentVariables(appSettings[key] ?? ""));
             return settingConfiguration.KeyValuePairs(settings);
         }

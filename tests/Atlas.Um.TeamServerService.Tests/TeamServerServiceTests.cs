@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using Atlas.Um.Bul.Common;
 using Atlas.Um.Bul.Entities;
 using Atlas.Um.Bul.ImportExport.Sites.Sitx_trunk;
@@ -41,26 +42,29 @@ namespace Atlas.Um.TeamServerService.Tests
         {
             InitializeDatabaseWithSites("North", "South");
             var backupRoot = Path.Combine(_globals.Um10TeamServerAllUsersAppDataFolder, "Backups");
-            foreach (var daysAgo in new[] { 10, 9, 3 })
-                Directory.CreateDirectory(Path.Combine(backupRoot, DateTime.Today.AddDays(-daysAgo).ToIso8601Date()));
             var persister = CreatePersister();
-            persister.SaveToFile(new ServerSettings { BackupFolder = backupRoot, BackupIsActive = true, BackupDate = DateTime.Now.AddSeconds(1) });
             var fileGateway = new FileGateway(_logger);
             var errorReporter = new ErrorReporter(_logger);
             var backuper = new Backuper(fileGateway, new SiteSitxExporter(), errorReporter, new BackupDirectoryCleaner(fileGateway, errorReporter));
+            var service = new TeamServerServiceFactory(persister, backuper, new SiteDatabaseRepository(), fileGateway, _logger).Create();
+            // Read right before the start: the backup is due in 3 s, on the day the folders count from.
+            var backupAt = DateTime.Now.AddSeconds(3);
+            foreach (var daysAgo in new[] { 10, 9, 3 })
+                Directory.CreateDirectory(Path.Combine(backupRoot, backupAt.Date.AddDays(-daysAgo).ToIso8601Date()));
+            persister.SaveToFile(new ServerSettings { BackupFolder = backupRoot, BackupIsActive = true, BackupDate = backupAt });
 
-            new TeamServerServiceFactory(persister, backuper, new SiteDatabaseRepository(), fileGateway, _logger).Create().Run();
+            service.Run();
 
             var deadline = DateTime.Now.AddSeconds(30);
             while (!_logger.Messages.Any(m => m.StartsWith("Backup of")) && DateTime.Now < deadline)
                 Thread.Sleep(100);
             Assert.Contains("Backup of 2 sites into " + backupRoot + ": EverythingIsOk", _logger.Messages);
-            var today = Path.Combine(backupRoot, DateTime.Today.ToIso8601Date());
+            var today = Path.Combine(backupRoot, backupAt.Date.ToIso8601Date());
             var files = Directory.GetFiles(today).Select(Path.GetFileName).OrderBy(x => x).ToList();
             Assert.Collection(files, f => Assert.Matches(@"^North_\d{4}-\d\d-\d\d_\w{4}\.sitx$", f), f => Assert.StartsWith("South_", f));
             Assert.Equal("North", System.Xml.Linq.XDocument.Load(Path.Combine(today, files[0])).Root.Attribute("Name").Value);
             // The day-1 folder is past the daily level and on no coarser interval; days 0 and 7 stay.
-            Assert.Equal(new[] { -10, -3, 0 }, Directory.GetDirectories(backupRoot).Select(d => (DateTime.Parse(Path.GetFileName(d)) - DateTime.Today).Days).OrderBy(x => x));
+            Assert.Equal(new[] { -10, -3, 0 }, Directory.GetDirectories(backupRoot).Select(d => (DateTime.Parse(Path.GetFileName(d)) - backupAt.Date).Days).OrderBy(x => x));
         }
 
         [Theory]
@@ -158,7 +162,7 @@ namespace Atlas.Um.TeamServerService.Tests
 
         private class RecordingLogger : ILogger
         {
-            public List<string> Messages { get; } = new List<string>();
+            public ConcurrentQueue<string> Messages { get; } = new ConcurrentQueue<string>();
             public void Fatal(string message, Exception exception) => Add(message);
             public void Error(string message, Exception exception) => Add(message);
             public void Warning(string message, Exception exception) => Add(message);
@@ -167,7 +171,7 @@ namespace Atlas.Um.TeamServerService.Tests
             public void Trace(string message) => Add(message);
             public void Debug(string message, Exception exception) => Add(message);
             public void Debug(string message) => Add(message);
-            private void Add(string message) { lock (Messages) Messages.Add(message); }
+            private void Add(string message) => Messages.Enqueue(message);
         }
     }
 }

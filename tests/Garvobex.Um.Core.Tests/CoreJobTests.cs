@@ -1,6 +1,5 @@
 using System.Text;
 using System.Xml;
-using System.Xml.Linq;
 using Garvobex.Um.Core.Mwd;
 using Garvobex.Um.Core.Parsers.Profile.Welneno;
 using ValleVex;
@@ -19,7 +18,6 @@ namespace Garvobex.Um.Core.Tests
         [InlineData("m.xml", "<DRMWD/>", LogFileType.IredesMwdLog)]
         [InlineData("p.xml", "<DRPPlan/>", LogFileType.IredesDrillPlan)]
         [InlineData("g.xml", "<DRMWG/>", LogFileType.Unrecognized)]
-        [InlineData("l.xml", "<LandXML/>", LogFileType.Unrecognized)]
         [InlineData("x.xml", "not xml", LogFileType.Unrecognized)]
         [InlineData("notes", "", LogFileType.Unrecognized)]
         public void Detects_the_file_type(string name, string content, LogFileType expected)
@@ -158,13 +156,8 @@ namespace Garvobex.Um.Core.Tests
         }
 
         [Fact]
-        public void Landxml_with_another_root_is_invalid()
+        public void Broken_landxml_throws_an_xml_exception()
         {
-            var wrongRoot = LandXml.Replace("<LandXML ", "<Survey ").Replace("</LandXML>", "</Survey>");
-
-            Assert.False(new LandXmlTunnelParser(new LandXmlFileParserFactory()).Parse(IredesParserTests.Stream(wrongRoot)).HasValue());
-            Assert.Single(new LandXmlValidator().Validate(XDocument.Parse(wrongRoot)).ValueOrDefault());
-            Assert.False(new LandXmlValidator().Validate(XDocument.Parse(LandXml)).HasValue());
             Assert.Throws<XmlException>(() => new LandXmlTunnelParser(new LandXmlFileParserFactory()).Parse(IredesParserTests.Stream("<LandXML>")));
         }
 

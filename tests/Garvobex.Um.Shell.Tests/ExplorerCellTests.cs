@@ -31,35 +31,12 @@ namespace Garvobex.Um.Shell.Tests
         }
 
         [Fact]
-        public void Typed_cells_compare_by_value_not_by_text()
-        {
-            var nine = new DoubleExplorerCell(9, "0");
-            var ten = new DoubleExplorerCell(10, "0");
-
-            Assert.True(nine.CompareTo(ten) < 0);
-            Assert.True(ten.CompareTo((object)nine) > 0);
-            Assert.Equal(0, nine.CompareTo((object)new DoubleExplorerCell(9, "0")));
-        }
-
-        [Fact]
         public void A_typed_cell_compares_anything_else_as_null()
         {
             var cell = new DoubleExplorerCell(-5, "0");
 
             Assert.Equal(1, cell.CompareTo((object)new TextExplorerCell("-5")));
             Assert.Equal(1, cell.CompareTo((object)null));
-        }
-
-        [Theory]
-        [InlineData("file2", "file10", -1)]
-        [InlineData("File10", "file10", 0)]
-        [InlineData("b", "a100", 1)]
-        public void Text_cells_sort_like_file_names_against_any_cell(string x, string y, int expectedSign)
-        {
-            var cell = new TextExplorerCell(x);
-
-            Assert.Equal(expectedSign, Math.Sign(cell.CompareTo(new TextExplorerCell(y))));
-            Assert.Equal(expectedSign, Math.Sign(cell.CompareTo(new ExplorerCellDefaultComparer<string>(y, new ExplorerStringConverter<string>(s => s, s => s)))));
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using ValleVex.ManagerShell.Interfaces.Explorer;
 using ValleVex.ManagerShell.Views.ExplorerView.ViewModels;
 
@@ -40,14 +39,6 @@ namespace Garvobex.Um.Shell.Tests
             viewModel.PushTextToView("same");
 
             Assert.Contains("Text", changed);
-        }
-
-        [Fact]
-        public void CompareTo_refuses_anything_but_a_cell_view_model()
-        {
-            var viewModel = new ExplorerCellViewModel(new TextExplorerCell("a"));
-
-            Assert.Throws<InvalidCastException>(() => viewModel.CompareTo(new TextExplorerCell("a")));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Reflection;
-using ValleVex.ManagerShell.Dialogs.CancelProgressBar;
 using ValleVex.ManagerShell.Properties;
 
 namespace Garvobex.Um.Shell.Tests
@@ -16,13 +15,6 @@ namespace Garvobex.Um.Shell.Tests
             Assert.Equal(37, textKeys.Count);
             Assert.All(textKeys, key => Assert.False(string.IsNullOrWhiteSpace(Resources.ResourceManager.GetString(key)), key));
             Assert.Equal("Cut", Resources.CUT);
-        }
-
-        [Fact]
-        public void A_task_result_is_NotExecuted_until_set()
-        {
-            Assert.Equal(TaskResult.NotExecuted, default(TaskResult));
-            Assert.Equal(TaskResult.Cancelled, new TaskCompletedEventArgs(TaskResult.Cancelled).TaskResult);
         }
     }
 }

@@ -1,10 +1,9 @@
 using ValleVex.Iredes.Services.ImportUtils;
 using ValleVex.Iredes.Services.IredesValidation;
-using static ValleVex.Iredes.Tests.IredesFiles;
 
 namespace ValleVex.Iredes.Tests
 {
-    public class ChecksumTests
+    public class ChecksumTests : IredesFiles
     {
         private static readonly string Body = LogHeader() + "<PositionQuality />";
 

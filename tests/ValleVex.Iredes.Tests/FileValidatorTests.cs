@@ -1,11 +1,10 @@
 using ValleVex.Iredes.Entities;
 using ValleVex.Iredes.Entities.Iredes;
 using ValleVex.Iredes.Services.ImportUtils;
-using static ValleVex.Iredes.Tests.IredesFiles;
 
 namespace ValleVex.Iredes.Tests
 {
-    public class FileValidatorTests
+    public class FileValidatorTests : IredesFiles
     {
         private static T Parsed<T>(Maybe<FileValidationResult<T>> result)
         {

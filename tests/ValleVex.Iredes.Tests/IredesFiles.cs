@@ -17,14 +17,19 @@ using Atlas.Sm.Domain.Services.EventLogImport;
 namespace ValleVex.Iredes.Tests
 {
     /// <summary>
-    /// Writes small IREDES files and builds the file validators the way their constructors ask.
+    /// Writes small IREDES files into a temp folder deleted after each test and builds the file
+    /// validators the way their constructors ask.
     /// </summary>
-    internal static class IredesFiles
+    public abstract class IredesFiles : IDisposable
     {
         public const string Time = "2024-03-01T08:00:00";
         public const string EmptyChecksum = "<IR:ChkSum></IR:ChkSum>";
 
-        public static string Folder() => Directory.CreateTempSubdirectory("iredes").FullName;
+        private readonly string _folder = Directory.CreateTempSubdirectory("iredes").FullName;
+
+        public string Folder() => _folder;
+
+        public void Dispose() => Directory.Delete(_folder, true);
 
         public static string GenHead(string eqpType = "Test rig", string eqpInfo = "") =>
             $"<IR:GenHead><IR:FileCreateDate>{Time}</IR:FileCreateDate><IR:EqpType>{eqpType}</IR:EqpType><IR:EqpInfo>{eqpInfo}</IR:EqpInfo></IR:GenHead>";

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.CompilerServices;
 using ValleVex.Licensing;
 using ValleVex.Licensing.ApplicationLicenses;
 using ValleVex.Licensing.LicenseFailure;
@@ -8,6 +9,19 @@ using ValleVex.Threading;
 
 namespace ValleVex.Licensing.Tests
 {
+    // The saved settings and the offline license's isolated storage live in the per-user data
+    // folder, which .NET on Linux takes from XDG_DATA_HOME: a fresh one per test run.
+    internal static class PerUserDataFolder
+    {
+        [ModuleInitializer]
+        internal static void PointAtATempFolder()
+        {
+            var folder = Directory.CreateTempSubdirectory("licensing").FullName;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+            AppDomain.CurrentDomain.ProcessExit += (_, _) => Directory.Delete(folder, true);
+        }
+    }
+
     public class CommonLicenseHandlerTests
     {
         [Theory]

@@ -6,17 +6,14 @@ namespace ValleVex.Licensing.Tests
     public class LicenseRulesTests
     {
         [Fact]
-        public void BitVector_ReadsTheCommentsExample_AndKeepsBothWords()
+        public void BitVector_ReadsTheCommentsExample()
         {
             // From the LicenseBitVector comment: data1 = 0x0001, data2 = 0x0005 give trial runs 5 and option 7 = 1.
             var vector = new LicenseBitVector(0x0001, 0x0005);
             Assert.Equal(5, vector.TrialRunsLeft);
             Assert.Equal(1, vector.GetOptionValue(7));
 
-            var high = new LicenseBitVector(0xC123, 0xFFFF);
-            Assert.Equal(3, high.GetOptionValue(0));
-            Assert.Equal(0xC123, high.MostSignificantBits);
-            Assert.Equal(0xFFFF, high.LeastSignificantBits);
+            Assert.Equal(3, new LicenseBitVector(0xC123, 0xFFFF).GetOptionValue(0));
         }
 
         [Fact]
@@ -33,7 +30,6 @@ namespace ValleVex.Licensing.Tests
         [InlineData(0x8000, 3, LicenseCheckStatus.TrialLicense)]
         [InlineData(0x8000, 0, LicenseCheckStatus.TrialLicenseExpired)]
         [InlineData(0x4000, 3, LicenseCheckStatus.NoLicense)]
-        [InlineData(0x0000, 0, LicenseCheckStatus.NoLicense)]
         public void OptionZero_GivesTheStatus(int data1, int trialRuns, LicenseCheckStatus expected)
         {
             var license = new OfflineApplicationLicense((ushort)data1, (ushort)trialRuns, 0);

@@ -12,7 +12,7 @@ using Color = System.Drawing.Color;
 
 namespace ValleVex.Reporting.Tests
 {
-    public class TabularTests
+    public class TabularTests : TempFolderTests
     {
         public TabularTests()
         {
@@ -184,7 +184,5 @@ namespace ValleVex.Reporting.Tests
             Assert.Equal("Data continues on the next worksheet", lines[secondSheet - 1]);
             Assert.Equal(new[] { "=16383.000 [0.000]", "=16384.000 [0.000]" }, lines.Skip(secondSheet + 1));
         }
-
-        private static string TempPath(string extension) => ReportDocumentTests.TempPath(extension);
     }
 }

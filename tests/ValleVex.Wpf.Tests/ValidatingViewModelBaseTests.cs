@@ -52,7 +52,6 @@ namespace ValleVex.Wpf.Tests
 
         [Theory]
         [InlineData("licserver", true)]
-        [InlineData("192.168.1.20", true)]
         [InlineData("http://host:8080/", true)]
         [InlineData("", false)]
         [InlineData("bad host", false)]

@@ -38,11 +38,6 @@ namespace ValleVex.Logic
 
         private string ReadToken()
         {
-            if (IsEof)
-            {
-                throw new FormatException("No more tokens to read.");
-            }
-
             return _tokens[_index++];
         }
 

@@ -23,8 +23,6 @@ namespace ValleVex.Utils
             }
 
             public override TResult Fold<TResult>(Func<TL, TResult> left, Func<TR, TResult> right) => left(_value);
-
-            public override string ToString() => $"Left ({_value})";
         }
 
         private class RightImpl : Either<TL, TR>
@@ -37,8 +35,6 @@ namespace ValleVex.Utils
             }
 
             public override TResult Fold<TResult>(Func<TL, TResult> left, Func<TR, TResult> right) => right(_value);
-
-            public override string ToString() => $"Right ({_value})";
         }
     }
 }

@@ -12,7 +12,7 @@ namespace ValleVex.Utils
 
         public bool Validate(string macAddress)
         {
-            return macAddress != null && MacAddressFormat.IsMatch(macAddress);
+            return MacAddressFormat.IsMatch(macAddress);
         }
     }
 }

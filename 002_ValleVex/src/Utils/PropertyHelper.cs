@@ -22,8 +22,7 @@ namespace ValleVex.Utils
 
         public static PropertyInfo GetProperty<TP>(Expression<Func<T, TP>> expression)
         {
-            return GetMemberExpression(expression).Member as PropertyInfo ??
-                   throw new ArgumentException("The expression does not select a property.", nameof(expression));
+            return (PropertyInfo)GetMemberExpression(expression).Member;
         }
 
         private static MemberExpression GetMemberExpression(Expression expression)
@@ -39,8 +38,7 @@ namespace ValleVex.Utils
                 expression = unary.Operand;
             }
 
-            return expression as MemberExpression ??
-                   throw new ArgumentException("The expression does not select a member.", nameof(expression));
+            return (MemberExpression)expression;
         }
     }
 }

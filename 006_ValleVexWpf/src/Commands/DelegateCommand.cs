@@ -18,7 +18,7 @@ namespace ValleVex.Wpf.Commands
 
         public DelegateCommand(Action execute, Func<bool> canExecute)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _execute = execute;
             _canExecute = canExecute;
         }
 

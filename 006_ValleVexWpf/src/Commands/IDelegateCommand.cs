@@ -7,10 +7,5 @@ namespace ValleVex.Wpf.Commands
     /// </summary>
     public interface IDelegateCommand<in T> : ICommand
     {
-        bool CanExecute(T parameter);
-
-        void Execute(T parameter);
-
-        void RaiseCanExecuteChanged();
     }
 }

@@ -1,16 +1,9 @@
-using System.Windows;
-using ValleVex.Io;
-
 namespace ValleVex.Wpf.Io
 {
     /// <summary>
-    /// Maps a ConfirmStyle to the message box buttons that show it.
+    /// Handed to UserNotifier for confirmation prompts; no caller asks for one, so it holds nothing.
     /// </summary>
     public class ConfirmStyleConverter
     {
-        public MessageBoxButton Convert(ConfirmStyle confirmStyle)
-        {
-            return confirmStyle == ConfirmStyle.YesNo ? MessageBoxButton.YesNo : MessageBoxButton.OKCancel;
-        }
     }
 }

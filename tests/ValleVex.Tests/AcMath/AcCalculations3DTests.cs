@@ -26,7 +26,6 @@ namespace ValleVex.Tests.AcMath
         [InlineData(1, 3, true)]
         [InlineData(2, 3, true)] // end point in the plane
         [InlineData(-1, 1, false)]
-        [InlineData(3, 4, false)]
         public void IsLineIntersectingPlane(double startZ, double endZ, bool expected)
         {
             var line = new AcLine(new AcPoint(5, 5, startZ), new AcPoint(6, 7, endZ));

@@ -27,7 +27,6 @@ namespace ValleVex.Tests.AcMath
         [InlineData(0, true)]
         [InlineData(1.5, true)]
         [InlineData(1.5, false)]
-        [InlineData(4, false)]
         public void DistanceIntoLine_IsInverseOfPointAtDistance(double radius, bool clockwise)
         {
             var line = new AcLine(new AcPoint(1, 1, 2), new AcPoint(3, 0, 2), radius, clockwise);

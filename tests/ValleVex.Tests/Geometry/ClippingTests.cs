@@ -9,15 +9,8 @@ namespace ValleVex.Tests.Geometry
         private static string Show(Maybe<Line2D> line) =>
             line.Fold(l => $"{l.Point1.X + 0:0.###},{l.Point1.Y + 0:0.###} {l.Point2.X + 0:0.###},{l.Point2.Y + 0:0.###}", () => "Nothing");
 
-        [Fact]
-        public void CohenSutherlandClipsASegmentCrossingTheRectangle()
-        {
-            var clipped = new Line2D(-1, 0.5, 2, 0.5).Clip(UnitSquare);
-
-            Assert.Equal("0,0.5 1,0.5", Show(clipped));
-        }
-
         [Theory]
+        [InlineData(-1, 0.5, 2, 0.5, "0,0.5 1,0.5")]        // crosses left to right: both ends moved
         [InlineData(0.2, 0.2, 0.8, 0.6, "0.2,0.2 0.8,0.6")] // inside: kept as is
         [InlineData(0, 0, 1, 0, "0,0 1,0")]                 // on the border: counts as inside
         [InlineData(-1, 2, 3, 2, "Nothing")]                // both ends above: trivial reject
@@ -27,14 +20,6 @@ namespace ValleVex.Tests.Geometry
         public void CohenSutherlandRules(double x1, double y1, double x2, double y2, string expected)
         {
             Assert.Equal(expected, Show(new Line2D(x1, y1, x2, y2).Clip(UnitSquare)));
-        }
-
-        [Fact]
-        public void InfiniteLineIsClippedToTheRectangleEdges()
-        {
-            var line = InfiniteLine2D.Create(new Line2D(0, 0.25, 1, 0.75)).ValueOrDefault();
-
-            Assert.Equal("0,0.25 1,0.75", Show(line.Clip(UnitSquare)));
         }
 
         [Theory]

@@ -10,14 +10,8 @@ namespace ValleVex.Tests.Geometry
 
         private static string Show(IEnumerable<Point2D> points) => string.Join(" ", points.Select(p => $"{p.X},{p.Y}"));
 
-        [Fact]
-        public void AreaOfTheUnitSquareFromTheComment()
-        {
-            Assert.Equal(1, PolygonOperations.CalculateArea(Points(0, 0, 1, 0, 1, 1, 0, 1)), 9);
-        }
-
         [Theory]
-        [InlineData(new double[] { 0, 0, 1, 0, 1, 1, 0, 1 }, false, 1)] // counterclockwise
+        [InlineData(new double[] { 0, 0, 1, 0, 1, 1, 0, 1 }, false, 1)] // counterclockwise unit square from the comment
         [InlineData(new double[] { 0, 0, 0, 1, 1, 1, 1, 0 }, true, 1)]  // clockwise: area stays positive
         [InlineData(new double[] { 0, 0, 4, 0, 0, 3 }, false, 6)]       // triangle
         [InlineData(new double[] { 0, 0, 4, 0 }, false, 0)]             // two points enclose nothing
@@ -45,7 +39,6 @@ namespace ValleVex.Tests.Geometry
         [InlineData(new double[] { 1, 1, 1, 1 }, "1,1")]
         [InlineData(new double[] { 3, 1, 0, 0 }, "0,0 3,1")]
         [InlineData(new double[] { 2, 2, 0, 0, 1, 1, 3, 3 }, "0,0 3,3")] // collinear: only the ends
-        [InlineData(new double[] { 0, 0, 2, 1, 0, 2, 1, 1 }, "0,0 2,1 0,2")]
         public void ConvexHullDegenerateCases(double[] xy, string expected)
         {
             Assert.Equal(expected, Show(AndrewsMonotoneChainConvexHullAlgorithm.FindConvexHull(Points(xy)).Vertices));

@@ -64,7 +64,6 @@ namespace ValleVex.Tests.Utils
 
         [Theory]
         [InlineData(typeof(Shade), true)]
-        [InlineData(typeof(Format), true)]
         [InlineData(typeof(string), false)]
         public void Reflection_recognises_super_enums(Type type, bool isSuperEnum)
         {

@@ -32,7 +32,7 @@ namespace Atlas.Um.Bul.Persistence.StructureMap
 
         private static bool IsRepositoryInterface(Type type)
         {
-            return type.Name.StartsWith("I") && type.Name.EndsWith(Suffix) && type.Name.Length > 1 + Suffix.Length;
+            return type.Name.StartsWith("I") && type.Name.EndsWith(Suffix);
         }
     }
 }

@@ -36,7 +36,5 @@ namespace ValleVex.Mathematics.Geometry.Primitives
 
             return Maybe<InfiniteLine2D>.Just(new InfiniteLine2D(a, b, a * p1.X + b * p1.Y));
         }
-
-        public override string ToString() => $"{A} x + {B} y = {C}";
     }
 }

@@ -18,7 +18,5 @@ namespace ValleVex.Mathematics.Geometry.Primitives
         public Point2D Point2 { get; }
 
         public double Length() => Point1.DistanceTo(Point2);
-
-        public override string ToString() => $"{Point1} - {Point2}";
     }
 }

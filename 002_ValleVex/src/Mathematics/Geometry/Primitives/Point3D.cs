@@ -38,10 +38,6 @@ namespace ValleVex.Mathematics.Geometry.Primitives
 
         public static Point3D operator *(Point3D p, double factor) => new Point3D(p.X * factor, p.Y * factor, p.Z * factor);
 
-        public static bool operator ==(Point3D p1, Point3D p2) => p1.Equals(p2);
-
-        public static bool operator !=(Point3D p1, Point3D p2) => !p1.Equals(p2);
-
         public bool Equals(Point3D other) => X.Equals(other.X) && Y.Equals(other.Y) && Z.Equals(other.Z);
 
         public override bool Equals(object obj) => obj is Point3D other && Equals(other);

@@ -14,8 +14,6 @@ namespace ValleVex.Mathematics.Geometry.Primitives
             _vertices = vertices;
         }
 
-        public IList<Point2D> Vertices => _vertices;
-
         public double CalculateArea() => PolygonOperations.CalculateArea(_vertices);
 
         public bool IsClockwise() => PolygonOperations.IsClockwise(_vertices);

@@ -33,7 +33,5 @@ namespace ValleVex.Mathematics.Geometry.Primitives
         public double CrossProduct(Vector2D other) => X * other.Y - Y * other.X;
 
         public static Vector2D operator -(Vector2D v) => new Vector2D(-v.X, -v.Y);
-
-        public override string ToString() => $"({X}, {Y})";
     }
 }

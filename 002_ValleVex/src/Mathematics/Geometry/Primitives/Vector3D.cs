@@ -14,7 +14,5 @@ namespace ValleVex.Mathematics.Geometry.Primitives
         public double Y { get; }
 
         public double Z { get; }
-
-        public override string ToString() => $"({X}, {Y}, {Z})";
     }
 }

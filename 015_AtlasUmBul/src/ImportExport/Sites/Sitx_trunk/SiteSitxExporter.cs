@@ -17,7 +17,7 @@ namespace Atlas.Um.Bul.ImportExport.Sites.Sitx_trunk
         {
             using (var session = SessionFactorySingleton.Factory.OpenSession())
             {
-                var site = session.Get<Site>(siteId) ?? throw new ArgumentException("No site has the id " + siteId, nameof(siteId));
+                var site = session.Get<Site>(siteId);
                 var tunnels = session.Query<Tunnel>().Where(t => t.Site.Id == siteId).OrderBy(t => t.Name).ToList();
 
                 new XDocument(
