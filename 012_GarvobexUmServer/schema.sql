@@ -209,7 +209,7 @@ CREATE TABLE "MwdLog" (
     "SectionNumber" REAL,
     "TunnelId" TEXT,
     PRIMARY KEY ("Id"),
-    FOREIGN KEY ("TunnelId") REFERENCES "Tunnel" ("Id") ON DELETE CASCADE
+    FOREIGN KEY ("TunnelId") REFERENCES "Tunnel" ("Id")
 );
 
 CREATE TABLE "MwdParameterSettings" (

@@ -1,19 +1,14 @@
+using Garvobex.Um.Server.Analysis.Tunnels;
+
 namespace Garvobex.Um.Server
 {
     /// <summary>
-    /// A point as it travels in requests and responses.
+    /// A point as it travels in requests and responses: the same three values as Coordinate3D.
     /// </summary>
-    public class Coordinate
+    public class Coordinate : Coordinate3D
     {
-        public Coordinate(double x, double y, double z)
+        public Coordinate(double x, double y, double z) : base(x, y, z)
         {
-            X = x;
-            Y = y;
-            Z = z;
         }
-
-        public double X { get; }
-        public double Y { get; }
-        public double Z { get; }
     }
 }

@@ -28,7 +28,7 @@ namespace IxMilia.Dxf.Entities
             }
         }
 
-        public string Layer { get; set; }
+        public string Layer { get; }
 
         protected static double ToDouble(string value) => double.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture);
 
@@ -57,8 +57,8 @@ namespace IxMilia.Dxf.Entities
             P2 = ReadPoint(group, 11);
         }
 
-        public DxfPoint P1 { get; set; }
-        public DxfPoint P2 { get; set; }
+        public DxfPoint P1 { get; }
+        public DxfPoint P2 { get; }
     }
 
     public class DxfLwPolylineVertex
@@ -82,7 +82,7 @@ namespace IxMilia.Dxf.Entities
             }
         }
 
-        public double Elevation { get; set; }
+        public double Elevation { get; }
         public IList<DxfLwPolylineVertex> Vertices { get; } = new List<DxfLwPolylineVertex>();
     }
 
@@ -93,7 +93,7 @@ namespace IxMilia.Dxf.Entities
             Location = ReadPoint(group, 10);
         }
 
-        public DxfPoint Location { get; set; }
+        public DxfPoint Location { get; }
     }
 
     public class DxfPolyline : DxfEntity

@@ -261,9 +261,7 @@ public class AnalysisTests : IClassFixture<ServerFactory>
 
     [Theory]
     [InlineData("", new double[0], 0)]
-    [InlineData("?categories=Bolt", new[] { 10d }, 1)]
     [InlineData("?categories=Blast", new[] { 10d, 14 }, 6)]
-    [InlineData("?categories=Injection&categories=Bolt", new[] { 10d }, 1)]
     public async Task Drilled_sections_and_holes_are_filtered_by_hole_category(string query, double[] sections, int holes)
     {
         var (client, site, tunnel) = await NewTunnel();

@@ -46,7 +46,7 @@ namespace PolyBoolCS
                 region.AddRange(path.Select(p => new Point(p.x, p.y)));
                 return region;
             });
-            return new Polygon { regions = regions.ToList(), inverted = false };
+            return new Polygon { regions = regions.ToList() };
         }
 
         private static PathsD ToPaths(Polygon polygon)

@@ -19,7 +19,6 @@ namespace Garvobex.Um.Server.Analysis.EntityConfigurations
             builder.Property<double?>("_validMin").HasColumnName("ValidMin");
             builder.Property<double?>("_validMax").HasColumnName("ValidMax");
 
-            builder.HasMany(settings => settings.MwdColorRanges);
             builder.OwnsOne(settings => settings.SimpleColorRange)
                 .WithPrefix("SimpleColorRange_");
         }

@@ -17,9 +17,6 @@ namespace Garvobex.Um.Server.Analysis.EntityConfigurations
                 .OwnsVector(round => round.TranslationVector)
                 .HasRigFamily(round => round.RigFamilyId);
 
-            builder.HasMany(round => round.DrilledHoles);
-            builder.HasMany(round => round.PlannedHoles);
-
             builder.OwnsOne(round => round.LogInformation)
                 .WithPrefix("LogInformation_");
         }

@@ -12,9 +12,6 @@ namespace Garvobex.Um.Server.Analysis.EntityConfigurations
         public void Configure(EntityTypeBuilder<Section> builder)
         {
             builder.ToTable("Section");
-            builder.Property(section => section.Number);
-            builder.Property(section => section.Camber);
-            builder.HasOne(section => section.Contour);
         }
     }
 }

@@ -14,7 +14,7 @@ public interface ITunnelCompletionEstimator
 public interface ITunnelSummaryService
 {
     /// <summary>
-    /// The Created date travels with the summary so a caller can store it with the cache entry.
+    /// The CreationDate travels with the summary so a caller can store it with the cache entry.
     /// </summary>
     Task<Result<(DateTime CreationDate, TunnelSummary TunnelSummary)>> Get(Guid id);
     (DateTime CreationDate, TunnelSummary TunnelSummary) Get(Tunnel tunnel);
