@@ -9,7 +9,6 @@ using Garvobex.Um.Core.Mwd;
 using Garvobex.Um.Server.Analysis;
 using Garvobex.Um.Server.Analysis.Sites;
 using Garvobex.Um.Server.Analysis.Tunnels;
-using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -413,14 +412,7 @@ public class AnalysisTests : IClassFixture<ServerFactory>
         var (client, site, tunnel) = await NewTunnel();
         var token = client.DefaultRequestHeaders.Authorization!.Parameter;
         var messages = Channel.CreateUnbounded<(string Name, JsonElement Info)>();
-        await using var hub = new HubConnectionBuilder()
-            .WithUrl(new Uri(_factory.Server.BaseAddress, "api/analysis/hub"), o =>
-            {
-                o.HttpMessageHandlerFactory = _ => _factory.Server.CreateHandler();
-                o.AccessTokenProvider = () => Task.FromResult(token);
-                o.Transports = HttpTransportType.LongPolling;
-            })
-            .Build();
+        await using var hub = _factory.Hub("api/analysis/hub", token);
         foreach (var name in new[] { "OnRoundCreated", "OnProfileScanCreated", "OnTunnelSummaryUpdated" })
         {
             hub.On<JsonElement>(name, info => messages.Writer.TryWrite((name, info)));

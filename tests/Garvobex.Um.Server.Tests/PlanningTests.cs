@@ -4,7 +4,6 @@ using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Channels;
-using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.SignalR.Client;
 
 namespace Garvobex.Um.Server.Tests;
@@ -131,14 +130,7 @@ public class PlanningTests : IClassFixture<ServerFactory>
     {
         var (client, token) = await LogIn();
         var messages = Channel.CreateUnbounded<(string Name, JsonElement Info)>();
-        await using var hub = new HubConnectionBuilder()
-            .WithUrl(new Uri(_factory.Server.BaseAddress, "api/planning/hub"), o =>
-            {
-                o.HttpMessageHandlerFactory = _ => _factory.Server.CreateHandler();
-                o.AccessTokenProvider = () => Task.FromResult(token);
-                o.Transports = HttpTransportType.LongPolling;
-            })
-            .Build();
+        await using var hub = _factory.Hub("api/planning/hub", token);
         hub.On<JsonElement>("OnTunnelCreated", info => messages.Writer.TryWrite(("created", info)));
         hub.On<JsonElement>("OnTunnelDeleted", info => messages.Writer.TryWrite(("deleted", info)));
         await hub.StartAsync();

@@ -1,4 +1,6 @@
 using Garvobex.Um.Server;
+using Microsoft.AspNetCore.Http.Connections;
+using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.Configuration;
@@ -51,6 +53,18 @@ public sealed class ServerFactory : WebApplicationFactory<Program>
         command.Parameters.AddWithValue("@p0", value);
         return command.ExecuteScalar();
     }
+
+    /// <summary>
+    /// A SignalR connection to one of the server's hubs, through the test server, with the token.
+    /// </summary>
+    public HubConnection Hub(string path, string token) => new HubConnectionBuilder()
+        .WithUrl(new Uri(Server.BaseAddress, path), o =>
+        {
+            o.HttpMessageHandlerFactory = _ => Server.CreateHandler();
+            o.AccessTokenProvider = () => Task.FromResult(token);
+            o.Transports = HttpTransportType.LongPolling;
+        })
+        .Build();
 
     protected override void Dispose(bool disposing)
     {
