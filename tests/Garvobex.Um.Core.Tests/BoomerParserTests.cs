@@ -30,12 +30,12 @@ namespace Garvobex.Um.Core.Tests
             Assert.Equal(new DateTime(2021, 3, 4, 8, 10, 0), hole.HoleEndDate);
         }
 
-        private static BoomerMwdLog ParseMwd(string rows) =>
+        private static BoomerMwdLog ParseMwd(string rows, string extraInfo = "[EXTRA INFO]\nTransform [1 0 0 0 1 0 0 0 1 10 20 30]\n") =>
             BoomerMwdFileLogParser.ParseFromStream(new StreamReader(new MemoryStream(Encoding.ASCII.GetBytes(
                 "RCS 1.9\nHole number\nH7\nDate and time at rockcontact\n2021-03-04 08:00:00\nBoom\n2\nX Y Z\n1000\t2000\t3000\n" +
                 "Lookout\n10\t20\t0.05\nSection number * 1000\n12500\nTunnel\nT1\nHole type\n9\nRig serial number\nAB12\n" +
                 "[MWD DATA]\nDepth PenRate PercPress FeedPress DampPress RotSpeed RotPress WaterFlow WaterPress Time\n" + rows +
-                "[EXTRA INFO]\nTransform [1 0 0 0 1 0 0 0 1 10 20 30]\n"))), "H7.mwd");
+                extraInfo))), "H7.mwd");
 
         [Fact]
         public void Parses_an_mwd_file()
@@ -48,6 +48,10 @@ namespace Garvobex.Um.Core.Tests
             Assert.Equal((2, 0.2, new DateTime(2021, 3, 4, 8, 0, 2)), (log.MwdData.Samples.Count, log.MwdData.DepthInMeter, log.MwdData.LastDateTime));
             Assert.Equal((1.5, 8d), (log.MwdData.Samples[1].PenetrationRateInDecimeterPerMinute, log.MwdData.Samples[1].WaterPressureInBar));
             Assert.Equal(-20d, log.ExtraInfo.ValueOrDefault().NavigationData.TranslationVector.Y);
+
+            // Without [EXTRA INFO] the file ends with its last sample, which still counts.
+            var withoutExtraInfo = ParseMwd("100 1 2 3 4 5 6 7 8 08:00:01\n200\t1.5 2 3 4 5 6 7 8 08:00:02", "");
+            Assert.Equal((2, 0.2, false), (withoutExtraInfo.MwdData.Samples.Count, withoutExtraInfo.MwdData.DepthInMeter, withoutExtraInfo.ExtraInfo.HasValue()));
         }
 
         public static TheoryData<string, Type, Action> Faults => new()

@@ -153,6 +153,7 @@ namespace ValleVex.Reporting.Tests
             totals.Columns.Add(new DocumentTableColumn());
             totals.Columns.Add(new DocumentTableColumn());
             totals.AddRow("Drilled", "22.75 m");
+            totals.AddRow(new StringCell("Charged"), new Cell("18 kg", Color.Orange));
             var note = new DocumentBoxedTable(new ColorScheme()) { Title = "Note" };
             note.Columns.Add(new DocumentTableColumn());
             note.AddRow("Check the rock bolts.");
@@ -172,9 +173,27 @@ namespace ValleVex.Reporting.Tests
                 "| H3   |    3.0 |  (shading #EBEBEB)"
             }, lines.SkipWhile(x => !x.StartsWith("| Hole")).Take(4));
             Assert.Equal(2, lines.Count(x => x.Contains("picture")));
-            // Without a header row the title is the first table line, merged over all columns.
-            Assert.Equal(new[] { "| Totals            |", "| Drilled | 22.75 m |  (shading #EBEBEB)" }, lines.SkipWhile(x => !x.StartsWith("| Totals")).Take(2));
+            // Without a header row the title is the first table line, merged over all columns, and
+            // each cell colour stays on its own row.
+            Assert.Equal(new[] { "| Totals            |", "| Drilled | 22.75 m |  (shading #EBEBEB)", "| Charged | 18 kg   |  (shading cell 2 #FFA500)" }, lines.SkipWhile(x => !x.StartsWith("| Totals")).Take(3));
             Assert.Equal(new[] { "| Note                  |", "| Check the rock bolts. |  (shading #EBEBEB)" }, lines.SkipWhile(x => !x.StartsWith("| Note")).Take(2));
+        }
+
+        private class TwoTableReport : ReportBase
+        {
+            public (Microsoft.Office.Interop.Word.Table Second, Microsoft.Office.Interop.Word.Table Answered) CreateTwoTables(string templateFilePath)
+            {
+                CreateDocumentFromWordTemplate(templateFilePath);
+                CreateTableFitToWindow(1, 1);
+                return (CreateTableFitToWindow(2, 1), GetSecondTable());
+            }
+        }
+
+        [Fact]
+        public void GetSecondTableAnswersTheSecondTable()
+        {
+            var (second, answered) = new TwoTableReport().CreateTwoTables(CreateTemplate());
+            Assert.Same(second, answered);
         }
 
         [Theory]

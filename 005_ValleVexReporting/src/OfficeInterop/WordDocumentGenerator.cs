@@ -833,9 +833,8 @@ namespace ValleVex.Reporting.OfficeInterop
         /// <returns></returns>
         public Word.Table GetSecondTable()
         {
-            // Tables is 1-based in Word, so index 1 returns the first table in the document, not
-            // the second.
-            return _wordDocument.Tables[1];
+            // Tables is 1-based in Word, so index 2 is the second table in the document.
+            return _wordDocument.Tables[2];
         }
     }
 }

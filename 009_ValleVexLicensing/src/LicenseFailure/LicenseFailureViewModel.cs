@@ -10,6 +10,9 @@ namespace  ValleVex.Licensing.LicenseFailure
   /// </summary>
   public class LicenseFailureViewModel : ViewModelBase
   {
+    private bool _showServerButton;
+    private bool _showDemoButton;
+
     public LicenseFailurePresenter Presenter { get; set; }
     public ICommand RetryCommand { get; }
     public ICommand ServerSettingsCommand { get; }
@@ -24,7 +27,16 @@ namespace  ValleVex.Licensing.LicenseFailure
       CancelCommand = new DelegateCommand(() => Presenter.Cancel());
     }
 
-    public bool ShowServerButton { get; set; }
-    public bool ShowDemoButton { get; set; }
+    public bool ShowServerButton
+    {
+      get { return _showServerButton; }
+      set { Set(value, () => ShowServerButton, x => _showServerButton = x); }
+    }
+
+    public bool ShowDemoButton
+    {
+      get { return _showDemoButton; }
+      set { Set(value, () => ShowDemoButton, x => _showDemoButton = x); }
+    }
   }
 }

@@ -16,8 +16,8 @@ namespace ValleVex.Reporting.WordTable.StyleDecorators
         {
             base.StyleTable(documentTable, wordTable);
 
-            // The loop maps document row 0 to Word row 1. When the Word table has an extra title
-            // line above the data, colours land one row higher than the data they belong to.
+            // Document row 0 is Word row 1, or Word row 2 when the title is the table's first line.
+            var titleRows = documentTable.IsFirstRowHeader ? 0 : 1;
             for (var row = 0; row < documentTable.Rows.Count; row++)
             {
                 for (var col = 0; col < documentTable.Columns.Count; col++)
@@ -27,7 +27,7 @@ namespace ValleVex.Reporting.WordTable.StyleDecorators
                     {
                         // Only cells with a colour are touched, so cells without one keep the
                         // shading applied by inner styles such as alternate rows.
-                        var wordTableCell = wordTable.Cell(row + WordTableOffset, col + WordTableOffset);
+                        var wordTableCell = wordTable.Cell(row + WordTableOffset + titleRows, col + WordTableOffset);
                         _tableColorStyler.SetCellColor(wordTableCell, tableCell.BackgroundColor.Value);
                     }
                 }

@@ -133,10 +133,7 @@ namespace Garvobex.Um.Core.Parsers.Mwd.Boomer
                 // Skips the line right after the marker before reading samples.
                 streamReader.ReadLine();
                 currentLine = streamReader.ReadLine();
-                // The line read when end of stream is reached is not parsed, so the last line of a
-                // file without [EXTRA INFO] is left out.
-                while (!currentLine.Equals("[EXTRA INFO]", StringComparison.InvariantCultureIgnoreCase) &&
-                       !streamReader.EndOfStream)
+                while (currentLine != null && !currentLine.Equals("[EXTRA INFO]", StringComparison.InvariantCultureIgnoreCase))
                 {
                     MwdLogDataSample mwdDataSample = ParseMwdDataSample(currentLine, contactDateTime);
                     mwdData.Samples.Add(mwdDataSample);
@@ -149,7 +146,7 @@ namespace Garvobex.Um.Core.Parsers.Mwd.Boomer
                 throw new InvalidHoleDepthException();
             }
 
-            return (currentLine, mwdData);
+            return (currentLine ?? string.Empty, mwdData);
         }
 
         /// <summary>

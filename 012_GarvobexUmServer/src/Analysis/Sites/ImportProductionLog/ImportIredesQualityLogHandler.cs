@@ -102,7 +102,7 @@ namespace Garvobex.Um.Server.Analysis.Sites.ImportProductionLog
                 log.NavigationData.TranslationVector.ToTranslationVector(),
                 log.StartLogDate,
                 log.EndLogDate,
-                log.RigFamily == RigFamily.Unknown ? RigFamily.Unknown : log.RigFamily,
+                log.RigFamily,
                 new RoundLogInformation
                 {
                     DrillPlanIdRef = log.DrillPlanIdRef,
