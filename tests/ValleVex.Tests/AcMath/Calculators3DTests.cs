@@ -80,6 +80,7 @@ namespace ValleVex.Tests.AcMath
         [InlineData(5, 0, 5, -1, 0, 0, true, 4, 1, 5)] // curved side
         [InlineData(0.5, 0, -5, 0, 0, 1, true, 5, 0.5, 0)] // along the axis: start cap
         [InlineData(0.5, 0, 15, 0, 0, -1, true, 5, 0.5, 10)] // end cap
+        [InlineData(0.5, 0, 11, 0.5, 0, -2, true, 1.0307764064044151, 0.75, 10)] // end cap before the side it leaves by
         [InlineData(5, 5, 5, 0, 0, 1, false, 0, 0, 0)] // parallel, outside the radius
         [InlineData(5, 0, 5, 1, 0, 0, false, 0, 0, 0)] // pointing away
         public void RayCylinderIntersection(double x, double y, double z, double dx, double dy, double dz,

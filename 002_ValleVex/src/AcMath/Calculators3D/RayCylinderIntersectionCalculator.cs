@@ -11,11 +11,12 @@ namespace ValleVex.AcMath.Calculators3D
         public RayCylinderIntersectionCalculatorResult Calculate(AcPoint cylinderStart, AcPoint cylinderEnd, double cylinderRadius,
             AcPoint rayStart, AcPoint rayDirection)
         {
-            // A side hit is returned as is, even when an end cap lies closer along the ray.
+            // A side hit is replaced by an end cap hit when the cap lies closer along the ray.
             var result = CalculateIntersectionOnCylinder(cylinderStart, cylinderEnd, cylinderRadius, rayStart, rayDirection);
+            var capResult = CalculateIntersectionWithEndCaps(cylinderStart, cylinderEnd, cylinderRadius, rayStart, rayDirection);
 
-            if (!result.IsIntersected)
-                result = CalculateIntersectionWithEndCaps(cylinderStart, cylinderEnd, cylinderRadius, rayStart, rayDirection);
+            if (!result.IsIntersected || (capResult.IsIntersected && capResult.Distance < result.Distance))
+                result = capResult;
 
             return result;
         }
