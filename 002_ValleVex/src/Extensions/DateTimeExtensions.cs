@@ -13,17 +13,17 @@ namespace ValleVex.Extensions
 
 		public static string ToISO8601(this DateTime dateTime)
 		{
-			return dateTime.ToString("yyyy-MM-ddTHH:mm:ss");
+			return dateTime.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
 		}
 
 		public static string ToISO8601FileName(this DateTime dateTime)
 		{
-			return dateTime.ToString("yyyy-MM-ddTHH-mm-ss");
+			return dateTime.ToString("yyyy-MM-ddTHH-mm-ss", CultureInfo.InvariantCulture);
 		}
 
 		public static string ToIso8601DateTime(this DateTime dateTime)
 		{
-			return dateTime.ToString("yyyy-MM-dd HH:mm:ss");
+			return dateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 		}
 
 		public static string ToShortDateTime(this DateTime dateTime)
