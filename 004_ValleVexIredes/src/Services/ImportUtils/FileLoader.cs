@@ -38,9 +38,8 @@ namespace ValleVex.Iredes.Services.ImportUtils
             Stream stream = null;
             try
             {
-                // FileMode.Open with default access opens for read and write, so a read-only or
-                // locked file fails here.
-                stream = new FileStream(filePath, FileMode.Open);
+                // The file is only read, so it is opened for read access and shared for reading.
+                stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             }
             catch (System.Exception e)
             {
