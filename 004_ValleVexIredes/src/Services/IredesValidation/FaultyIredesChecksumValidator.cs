@@ -144,6 +144,7 @@
             /// </summary>
             private void ExtractActualChecksum()
             {
+                _actualChecksumWasParsable = false;
                 FindChecksumPosition();
 
                 if (!_actualChecksumWasFound)
