@@ -12,7 +12,7 @@ namespace ValleVex.Iredes.Services.QualityLogImport
         /// </summary>
         public AutoMode Parse(XElement rootElement)
         {
-            string autoMode = rootElement.Value.ToUpperInvariant();
+            string autoMode = rootElement?.Value.ToUpperInvariant();
 
             if (autoMode == "0" || autoMode == "FALSE")
             {

@@ -226,12 +226,13 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Iredes
           return AutoType.Autonomous;
         }
 
-        // A flag is set only for "1" or "true" in any letter case; any other text counts as off.
-        bool posm = posMode == "1" || posMode.ToUpper() == "TRUE";
-        bool anchm = anchoringMode == "1" || anchoringMode.ToUpper() == "TRUE";
-        bool collm = collaringMode == "1" || collaringMode.ToUpper() == "TRUE";
-        bool drillm = drillMode == "1" || drillMode.ToUpper() == "TRUE";
-        bool actm = activationMode == "1" || activationMode.ToUpper() == "TRUE";
+        // A flag is set only for "1" or "true" in any letter case; any other text, or a missing
+        // flag, counts as off.
+        bool posm = posMode == "1" || posMode?.ToUpper() == "TRUE";
+        bool anchm = anchoringMode == "1" || anchoringMode?.ToUpper() == "TRUE";
+        bool collm = collaringMode == "1" || collaringMode?.ToUpper() == "TRUE";
+        bool drillm = drillMode == "1" || drillMode?.ToUpper() == "TRUE";
+        bool actm = activationMode == "1" || activationMode?.ToUpper() == "TRUE";
 
         // Only these five exact flag combinations have a named mode; every other mix, including
         // any with activation on, falls through to Autonomous.
