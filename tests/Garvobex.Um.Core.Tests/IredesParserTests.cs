@@ -48,6 +48,8 @@ namespace Garvobex.Um.Core.Tests
             Assert.Equal(("1", "H1", HoleType.Contour, BitType.Others, 45d, 1), (hole.HoleId, hole.HoleName, hole.HoleType, hole.BitType, hole.DrillBitDiameter, hole.BoomIndex));
             Assert.Equal((90, 120, 90d, HoleStatus.Success, AutoType.OneHoleAuto, 3), (hole.PercussionTime, hole.DrillTime, hole.PenetrationRate, hole.HoleStatus, hole.AutoType, hole.NumberOfStops));
             Assert.Equal((1d, 2d, 4d), (hole.EndPoint.X, hole.EndPoint.Y, hole.EndPoint.Z));
+            // A duration may leave out its hours.
+            Assert.Equal(90, Assert.Single(IredesQualityLogParser.Parse("/logs/q.xml", Stream(QualityLog.Replace("PT0H1M30S", "PT1M30S"))).Holes).PercussionTime);
         }
 
         [Fact]

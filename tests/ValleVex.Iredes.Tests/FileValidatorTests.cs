@@ -45,7 +45,8 @@ namespace ValleVex.Iredes.Tests
             var path = Write(Folder(), "quality.xml", Xml("DRPQual", LogHeader("Pit Viper 271") + "<PositionQuality />" +
                 $"<HoleQualityData><Hole><HoleId>7</HoleId></Hole><StartHoleTime>{Time}</StartHoleTime><EndHoleTime>{Time}</EndHoleTime>" +
                 "<DrillSeq>4</DrillSeq><AvgPenetr>1.2</AvgPenetr><Hstatus>Fail</Hstatus><AutoMode><PosMode>1</PosMode><AnchoringMode>0</AnchoringMode>" +
-                "<CollaringMode>TRUE</CollaringMode><DrillMode>?</DrillMode><ActivationMode>1</ActivationMode></AutoMode></HoleQualityData>" +
+                "<CollaringMode>TRUE</CollaringMode><DrillMode>?</DrillMode><ActivationMode>1</ActivationMode></AutoMode>" +
+                "<opt:HoleData xmlns:opt='opt'><OperatorName>Ann</OperatorName></opt:HoleData></HoleQualityData>" +
                 "<GpsQual><HoleId>7</HoleId><Qual>2</Qual></GpsQual>"));
 
             var hole = Parsed(QualityLog().ValidateFile(path)).Holes.Single();

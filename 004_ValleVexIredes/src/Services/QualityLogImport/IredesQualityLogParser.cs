@@ -124,7 +124,7 @@ namespace ValleVex.Iredes.Services.QualityLogImport
             hole.DrilledInRock = holeQualityElement.GetDrillRigChildElementValue("DrilledInRock").ParseInvariantNullableDouble();
 
             ParseAutoModeProperties(holeQualityElement, hole);
-            // ExtendedHoleStatus in the optional block overwrites the Hstatus read above, and
+            // ExtendedHoleStatus, when present in the optional block, overwrites the Hstatus read above, and
             // falls back to Unspecified when it cannot be parsed.
             ParseHoleOptions(holeQualityElement, hole);
             // Runs after the optional block, so a GpsQual entry for the same hole id wins over opt
@@ -156,8 +156,11 @@ namespace ValleVex.Iredes.Services.QualityLogImport
             hole.DrillBitId = holeOptionsElement.GetDrillRigChildElementValue("BitId");
             hole.OperatorName = holeOptionsElement.GetDrillRigChildElementValue("OperatorName");
             hole.TowerAngle = holeOptionsElement.GetDrillRigChildElementValue("TowerAngle").ParseInvariantNullableDouble();
-            hole.Status = holeOptionsElement.GetDrillRigChildElementValue("ExtendedHoleStatus")
-                .ParseEnum(DrilledHoleStatus.Unspecified);
+            var extendedHoleStatus = holeOptionsElement.GetDrillRigChildElementValue("ExtendedHoleStatus");
+            if (extendedHoleStatus != null)
+            {
+                hole.Status = extendedHoleStatus.ParseEnum(DrilledHoleStatus.Unspecified);
+            }
         }
 
         /// <summary>
