@@ -24,9 +24,14 @@ namespace ValleVex.Reporting.DataStructures.Tabular
             get
             {
                 // EPPlus stores the colour as ARGB hex text, so '#' is prefixed for
-                // ColorTranslator; an unset colour gives empty text, which ColorTranslator reads
+                // ColorTranslator; an unset colour gives empty text, which is returned
                 // as Color.Empty.
-                return ColorTranslator.FromHtml("#" + _range.Style.Fill.BackgroundColor.Rgb);
+                var rgb = _range.Style.Fill.BackgroundColor.Rgb;
+                if (string.IsNullOrEmpty(rgb))
+                {
+                    return Color.Empty;
+                }
+                return ColorTranslator.FromHtml("#" + rgb);
             }
             set
             {
