@@ -96,6 +96,9 @@ namespace ValleVex.Reporting.OfficeInterop
                 // Excel interop calls made under a non-en-US thread culture can fail or parse
                 // values differently, so writing runs under en-US.
                 Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                _workbook = null;
+                _workBooks = null;
+                _excelApplication = null;
                 CreateApplication();
                 CreateWorkbook();
                 WriteDataTableToWorksheet();
@@ -109,10 +112,36 @@ namespace ValleVex.Reporting.OfficeInterop
                 }
                 CleanUp();
             }
+            catch
+            {
+                CloseAfterFailure();
+                throw;
+            }
             finally
             {
                 Thread.CurrentThread.CurrentCulture = varCurrentCulture;
             }
+        }
+
+        private void CloseAfterFailure()
+        {
+            try
+            {
+                if (_workbook != null)
+                {
+                    _workbook.Close(false, Type.Missing, Type.Missing);
+                }
+                if (_excelApplication != null)
+                {
+                    _excelApplication.Quit();
+                }
+            }
+            catch
+            {
+                // Closing after a failure is best effort
+            }
+            Release(_workbook);
+            CleanUp();
         }
 
         private void CreateApplication()
