@@ -277,8 +277,10 @@ namespace ValleVex.Reporting
 
             // Width and height are both multiplied by the same scale, keeping the aspect ratio
             // even if the lock did not apply.
-            imageShape.Width *= (float) scale;
-            imageShape.Height *= (float) scale;
+            var scaledWidth = imageShape.Width * (float) scale;
+            var scaledHeight = imageShape.Height * (float) scale;
+            imageShape.Width = scaledWidth;
+            imageShape.Height = scaledHeight;
         }
 
         public void Visit(DocumentText text)
