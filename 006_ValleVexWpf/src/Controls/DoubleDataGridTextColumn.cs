@@ -153,6 +153,12 @@ namespace ValleVex.Wpf.Controls
         {
             var doubleDataGridTextColumn = (DoubleDataGridTextColumn)source;
 
+            if (ReferenceEquals(doubleDataGridTextColumn.ClipboardContentBinding, doubleDataGridTextColumn.Binding))
+            {
+                doubleDataGridTextColumn.ClipboardContentBinding = new Binding((string)e.NewValue);
+                return;
+            }
+
             ((Binding)doubleDataGridTextColumn.ClipboardContentBinding).Path = new PropertyPath((string)e.NewValue);
         }
 
