@@ -32,12 +32,12 @@ namespace ValleVex.Wpf.Converters
             var imageSize = new Size((double)values[0], (double)values[1]);
             var backgroundSize = new Size((double)values[2], (double)values[3]);
 
-            // A zero background size gives an infinite scale.
-            var scaleX = imageSize.Width / backgroundSize.Width;
-            var scaleY = imageSize.Height / backgroundSize.Height;
+            // A zero image size gives an infinite scale.
+            var scaleX = backgroundSize.Width / imageSize.Width;
+            var scaleY = backgroundSize.Height / imageSize.Height;
 
             // The smaller ratio keeps proportions, e.g. image 200x100 on background 400x400 gives
-            // 0.25.
+            // 2.
             return Math.Min(scaleX, scaleY);
         }
 
