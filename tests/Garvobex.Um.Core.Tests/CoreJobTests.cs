@@ -91,6 +91,13 @@ namespace Garvobex.Um.Core.Tests
             Assert.Equal((80, 80), (result.Plate.NumberOfLengthBoxes, result.Plate.NumberOfBaseBoxes));
             Assert.Equal(7, result.Plate.Boxes[40, 40].WeightedValue, 9);
             Assert.False(result.Plate.Boxes[0, 0].HasAtLeastOneValue);
+
+            // Weights fall with distance: a sample on the box centre counts 1 / 0.125 (half a box),
+            // one 1 m off counts 1.
+            var centre = result.Plate.Boxes[40, 40].Position;
+            var samples = new[] { new MwdParameterSample(centre, 7), new MwdParameterSample(new Point3D(centre.X, centre.Y + 1, centre.Z), 1) };
+            var plate = new SlicingCalculator(tunnel, new MwdSlicingSetting()).Calculate(new[] { new MwdParameterHole("C", new Line3D(new Point3D(5, 0, 0), new Point3D(15, 0, 0)), () => samples) }, 10).Plate;
+            Assert.Equal(57 / 9d, plate.Boxes[40, 40].WeightedValue, 9);
         }
 
         [Fact]

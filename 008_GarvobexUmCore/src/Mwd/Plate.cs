@@ -167,10 +167,11 @@ namespace Garvobex.Um.Core.Mwd
                         {
                             hasInfluence = true;
                             hadInfluenceInCurrentRow = true;
-                            // Factor is distance to the power one minus exponent; with exponent 1
-                            // every box within reach gets weight 1, and a zero distance gives NaN
-                            // here.
-                            var factor = distance / Math.Pow(distance, PlateSetting.BoxWeightExponent);
+                            // Factor is the inverse of distance to the power of the exponent; the
+                            // distance is floored at half the smaller box size so a sample at a box
+                            // centre gets a finite weight.
+                            var weightDistance = Math.Max(distance, Math.Min(ActualBoxSizeInBaseDirection, ActualBoxSizeInLengthDirection) / 2);
+                            var factor = 1 / Math.Pow(weightDistance, PlateSetting.BoxWeightExponent);
                             currentBox.AddValue(value, factor);
                         }
                     }
