@@ -117,7 +117,7 @@ namespace Garvobex.Um.Core.Parsers.DrillPlan
                     HoleId = sequence.HoleId.Trim(),
                     RollAngle = sequence.RollAngle
                         .Fold(x => x.ToJust(),
-                            () => drillPlan.Holes.FirstOrDefault(h => h.HoleId == sequence.HoleId.Trim()).RollAngle.ToMaybe())
+                            () => drillPlan.Holes.Where(h => h.HoleId.Trim() == sequence.HoleId.Trim()).Select(h => h.RollAngle).FirstOrDefault().ToMaybe())
                         .Map(rollAngle => rollAngle.Trim().Pipe(Parser.Double))
                 }));
         }
