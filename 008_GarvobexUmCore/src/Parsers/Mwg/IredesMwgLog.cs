@@ -90,7 +90,7 @@ namespace Garvobex.Um.Core.Parsers.Mwg
             return mwgData.Samples.Select(s => new
             {
                 TimeTag = s.TimeTag,
-                Values = s.Value.Trim().Split(new[] { ' ' }).Select(x => double.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToList()
+                Values = s.Value.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToList()
             })
                 .Select(x =>
                 {
