@@ -9,7 +9,7 @@ namespace Garvobex.Um.Core.Tests
     {
         internal const string QualityLog =
             "ROUND LOG\nRCS 1.9\n[ROUNDDATA]\nplan.drp\ntunnel.tun\nlaser.las\n12500\n2021-03-04 08:00:00\n2021-03-04 09:00:00\nAB12\n2\nskipped\n\n" +
-            "[BOOM2]\nNo X Y Z\n1 26000 27000 0 0 0 4000 9 0 120 250 1 1 4 0 2021-03-04 08:10:00 2\n" +
+            "[BOOM2]\nNo X Y Z\n1 26000 27000 0 0 0 4000 9 0 120 250 1 1 4000 0 2021-03-04 08:10:00 2\n" +
             "Transform [1 0 0 0 1 0 0 0 1 10 20 30]\n";
 
         [Fact]
@@ -27,6 +27,7 @@ namespace Garvobex.Um.Core.Tests
             Assert.Equal(("1", 1, 1d, 2d, HoleType.Contour, BitType.Button), (hole.HoleId, hole.BoomIndex, hole.StartPoint.X, hole.StartPoint.Y, hole.HoleType, hole.BitType));
             Assert.Equal((120, 2.5, HoleStatus.Success, true, AutoType.Manual, 2), (hole.Drilltime, hole.PenetrationRate, hole.HoleStatus, hole.ReqDepth, hole.AutoType, hole.NumberOfStops));
             Assert.Equal(4, (hole.EndPoint - hole.StartPoint).Length, 9);
+            Assert.Equal(4, hole.PlannedDepth);
             Assert.Equal(new DateTime(2021, 3, 4, 8, 10, 0), hole.HoleEndDate);
         }
 

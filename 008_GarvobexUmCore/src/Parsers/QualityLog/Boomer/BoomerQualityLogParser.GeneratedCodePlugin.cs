@@ -323,9 +323,8 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Boomer
             log.HoleStatus = GetEnumValue<HoleStatus>(parser.ReadInt());
 
             log.ReqDepth = parser.ReadInt() == 1;
-            // The planned depth is multiplied by 1000, while other lengths here are divided by
-            // 1000.
-            log.PlannedDepth = parser.ReadDouble() * 1000.0;
+            // The planned depth is divided by 1000, like the other lengths here.
+            log.PlannedDepth = parser.ReadDouble() / MILLIMETERS_TO_METER;
             log.AutoType = GetEnumValue<AutoType>(parser.ReadInt());
             log.HoleEndDate = parser.ReadDateTime(2);
             log.NumberOfStops = parser.ReadInt();
