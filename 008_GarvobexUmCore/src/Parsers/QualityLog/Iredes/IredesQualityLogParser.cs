@@ -304,16 +304,16 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Iredes
         return date.Second + date.Minute * 60 + date.Hour * 60 * 60;
       }
 
-      // The duration must hold hours, minutes and seconds of one or two digits each; "PT1H2M3S"
-      // gives 3723, while "PT2M3S" fails the match and throws.
-      var match = Regex.Match(xmlDate, @"(?<Hours>\d{1,2})H(?<Minutes>\d{1,2})M(?<Seconds>\d{1,2})S");
+      // The duration may hold hours, minutes and seconds, each optional; "PT1H2M3S" gives 3723,
+      // "PT2M3S" gives 123, and any fraction of a second is dropped.
+      var match = Regex.Match(xmlDate.Trim(), @"^PT(?:(?<Hours>\d+)H)?(?:(?<Minutes>\d+)M)?(?:(?<Seconds>\d+)(?:\.\d+)?S)?$");
       if (!match.Success)
       {
         throw new Exception("Invalid dateformat.");
       }
-      var hours = Logic.Parser.Int(match.Groups["Hours"].Value);
-      var minutes = Logic.Parser.Int(match.Groups["Minutes"].Value);
-      var seconds = Logic.Parser.Int(match.Groups["Seconds"].Value);
+      var hours = match.Groups["Hours"].Success ? Logic.Parser.Int(match.Groups["Hours"].Value) : 0;
+      var minutes = match.Groups["Minutes"].Success ? Logic.Parser.Int(match.Groups["Minutes"].Value) : 0;
+      var seconds = match.Groups["Seconds"].Success ? Logic.Parser.Int(match.Groups["Seconds"].Value) : 0;
       return seconds + minutes * 60 + hours * 60 * 60;
     }
   }
