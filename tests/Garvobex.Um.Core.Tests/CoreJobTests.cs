@@ -75,6 +75,10 @@ namespace Garvobex.Um.Core.Tests
             // Scanner (x, y, z) becomes (y, z, x) in the application's reference system.
             Assert.Equal(new[] { (2d, 3d, 1d), (2d, 3d, 4d) }, log.Points.Select(p => (p.X, p.Y, p.Z)));
             Assert.Equal(100d, log.NavigationData.TranslationVector.X);
+
+            // A blank line in a Pxy file is skipped.
+            var pxy = WelnenoProfileLogParser.Parse(new MemoryStream(Encoding.ASCII.GetBytes("PXY-COORD-FILE\nheader\n1 1 2 3\n\n2 4 5 6\n")));
+            Assert.Equal(2, pxy.Points.Count);
         }
 
         [Fact]

@@ -316,8 +316,8 @@ namespace Garvobex.Um.Core.Profile.Welneno
         public static int FindNonWhite(String[] array, int start)
         {
             int useidx = start + 1;
-            // Empty tokens and single spaces are skipped. The result can reach array.Length, and
-            // indexing it then throws on short lines.
+            // Empty tokens and single spaces are skipped. The result can reach array.Length on
+            // short lines.
             while ((useidx < array.Length) && ((array[useidx] == "") || (array[useidx] == " ")))
             {
                 useidx++;
@@ -370,15 +370,18 @@ namespace Garvobex.Um.Core.Profile.Welneno
                         if (array.Length > 0)
                         {
                             useidx = FindNonWhite(array, useidx);
+                            if (useidx >= array.Length) continue;
                             // A failed parse leaves the value at 0 rather than rejecting the line.
                             Double.TryParse(array[useidx], System.Globalization.NumberStyles.Number, ifp, out value);
                             p._Pos.X = value;
 
                             useidx = FindNonWhite(array, useidx);
+                            if (useidx >= array.Length) continue;
                             Double.TryParse(array[useidx], System.Globalization.NumberStyles.Number, ifp, out value);
                             p._Pos.Y = -value;
 
                             useidx = FindNonWhite(array, useidx);
+                            if (useidx >= array.Length) continue;
                             Double.TryParse(array[useidx], System.Globalization.NumberStyles.Number, ifp, out value);
                             p._Pos.Z = value;
 
