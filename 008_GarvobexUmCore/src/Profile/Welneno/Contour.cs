@@ -924,10 +924,12 @@ namespace Garvobex.Um.Core.Profile.Welneno
             }
             if (sisInd >= 0 & flf)
             {
-                for (i = vectOut.Count - 1; vectOut[i]._Type != ContourTypePoint.Floor; i--)
+                // Each pass moves the last point to sisInd; when no floor follows sisInd the
+                // points are back in their first order after Count - sisInd passes.
+                for (i = vectOut.Count - 1; vectOut[vectOut.Count - 1]._Type != ContourTypePoint.Floor && i >= sisInd; i--)
                 {
-                    vectOut.Insert(sisInd, vectOut[i]);
-                    vectOut.RemoveAt(i - 1);
+                    vectOut.Insert(sisInd, vectOut[vectOut.Count - 1]);
+                    vectOut.RemoveAt(vectOut.Count - 1);
                 }
             }
             else
@@ -1257,9 +1259,10 @@ namespace Garvobex.Um.Core.Profile.Welneno
 		/// </summary>
 		public static void ReadContour(String path, List<ClassContourPageData> pages)
         {
+            StreamReader stream = null;
             try
             {
-                StreamReader stream = File.OpenText(path);
+                stream = File.OpenText(path);
                 pages.Clear();
                 if (stream != null)
                 {
@@ -1274,6 +1277,11 @@ namespace Garvobex.Um.Core.Profile.Welneno
             catch (Exception e)
             {
                 System.Diagnostics.Trace.TraceInformation("Contour.ReadContour exeption: " + e.Message);
+            }
+            finally
+            {
+                if (stream != null)
+                    stream.Close();
             }
         }
 
@@ -1346,8 +1354,9 @@ namespace Garvobex.Um.Core.Profile.Welneno
                             pointscurr.Add(pointCurr);
                         }
                     }
-                    // Runs once per layer but only changes layer 0 of pagesCurr.
-                    InterpolExt(extContourInterpolIndex, pel1, pagesPrev, pel2, pagesNext, pel, pagesCurr);
+                    // Runs for layer 0 only, before that layer is tilted.
+                    if (index == 0)
+                        InterpolExt(extContourInterpolIndex, pel1, pagesPrev, pel2, pagesNext, pel, pagesCurr);
                     TiltContour(newpage);
                 }
             }
@@ -1603,7 +1612,7 @@ namespace Garvobex.Um.Core.Profile.Welneno
         public static bool ReadContourTunnPlan(string path, List<ClassContourPageData> contourPagesStart, List<ClassContourPageData> contourPagesEnd)
         {
             bool retv = false;
-            StreamReader stream;
+            StreamReader stream = null;
             NumberFormatInfo fmt;
             string line = "", s;
             Vector tunn=new Vector();
@@ -1621,8 +1630,6 @@ namespace Garvobex.Um.Core.Profile.Welneno
                 ClassContourPageData pagEnd = new ClassContourPageData();
                 pagEnd.Layer = 0;
                 contourPagesEnd.Add(pagEnd);
-                // The first reader is replaced and never closed.
-                stream = File.OpenText(path);
                 stream = File.OpenText(path);
                 if (stream != null)
                 {
@@ -1662,7 +1669,7 @@ namespace Garvobex.Um.Core.Profile.Welneno
                                 point.Radius = rad;
                             }
                             // If calc floor text = -999.999
-                            if (point.Radius < -999.999)
+                            if (point.Radius <= -999.999)
                             {
                                 point.Radius = 0;
                                 nSection++;
@@ -1722,6 +1729,11 @@ namespace Garvobex.Um.Core.Profile.Welneno
             catch (Exception e)
             {
                 System.Diagnostics.Trace.TraceInformation("Contour.ReadContourTunnPlan exception" + e.Message);
+            }
+            finally
+            {
+                if (stream != null)
+                    stream.Close();
             }
 
 
