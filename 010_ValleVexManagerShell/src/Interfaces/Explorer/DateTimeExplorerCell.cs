@@ -16,10 +16,10 @@ namespace ValleVex.ManagerShell.Interfaces.Explorer
         }
 
         /// <summary>
-        /// The default text uses the current UI culture's date and time format.
+        /// The default text uses the current culture's date and time format.
         /// </summary>
         public DateTimeExplorerCell(DateTime endLogDate) :
-            this(endLogDate, x => x.ToString(CultureInfo.CurrentUICulture))
+            this(endLogDate, x => x.ToString(CultureInfo.CurrentCulture))
         {
         }
     }
