@@ -94,7 +94,7 @@ namespace ValleVex.ManagerShell.Interfaces
             // sender, so the handoff does not repeat.
             if (ComponentDispatcher.IsThreadModal && _lastActivatedWindow != _activatedWindowWhenEnterThreadModal)
             {
-                _activatedWindowWhenEnterThreadModal.Activate();
+                _activatedWindowWhenEnterThreadModal?.Activate();
             }
         }
 
