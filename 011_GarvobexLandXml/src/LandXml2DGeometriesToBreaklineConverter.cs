@@ -130,7 +130,10 @@ namespace Garvobex.LandXml
                 // zero-curvature point, offset so the segment ends at the smallest radius.
                 var lengthFromCenter = totalAngularFunction - spiralGeometry.Length + currentLength;
 
-                return lengthFromCenter - Math.Pow(lengthFromCenter, 5)/(40*Math.Pow(flatnessSquared, 2)) + Math.Pow(lengthFromCenter, 9)/(3456*Math.Pow(flatnessSquared, 4)) - Math.Pow(lengthFromCenter, 13)/(599040*Math.Pow(flatnessSquared, 6));
+                var startFromCenter = totalAngularFunction - spiralGeometry.Length;
+                var startX = startFromCenter - Math.Pow(startFromCenter, 5)/(40*Math.Pow(flatnessSquared, 2)) + Math.Pow(startFromCenter, 9)/(3456*Math.Pow(flatnessSquared, 4)) - Math.Pow(startFromCenter, 13)/(599040*Math.Pow(flatnessSquared, 6));
+
+                return lengthFromCenter - Math.Pow(lengthFromCenter, 5)/(40*Math.Pow(flatnessSquared, 2)) + Math.Pow(lengthFromCenter, 9)/(3456*Math.Pow(flatnessSquared, 4)) - Math.Pow(lengthFromCenter, 13)/(599040*Math.Pow(flatnessSquared, 6)) - startX;
             }
 
             // Otherwise the spiral runs back from the smallest radius, and the value at that point
@@ -154,7 +157,10 @@ namespace Garvobex.LandXml
             {
                 var lengthFromCenter = totalAngularFunction - spiralGeometry.Length + currentLength;
 
-                return clockwiseModifier*(Math.Pow(lengthFromCenter, 3)/(6*flatnessSquared) - Math.Pow(lengthFromCenter, 7)/(336*Math.Pow(flatnessSquared, 3)) + Math.Pow(lengthFromCenter, 11)/(42240*Math.Pow(flatnessSquared, 5)) - Math.Pow(lengthFromCenter, 15)/(9676800*Math.Pow(flatnessSquared, 7)));
+                var startFromCenter = totalAngularFunction - spiralGeometry.Length;
+                var startY = clockwiseModifier*(Math.Pow(startFromCenter, 3)/(6*flatnessSquared) - Math.Pow(startFromCenter, 7)/(336*Math.Pow(flatnessSquared, 3)) + Math.Pow(startFromCenter, 11)/(42240*Math.Pow(flatnessSquared, 5)) - Math.Pow(startFromCenter, 15)/(9676800*Math.Pow(flatnessSquared, 7)));
+
+                return clockwiseModifier*(Math.Pow(lengthFromCenter, 3)/(6*flatnessSquared) - Math.Pow(lengthFromCenter, 7)/(336*Math.Pow(flatnessSquared, 3)) + Math.Pow(lengthFromCenter, 11)/(42240*Math.Pow(flatnessSquared, 5)) - Math.Pow(lengthFromCenter, 15)/(9676800*Math.Pow(flatnessSquared, 7))) - startY;
             }
 
             var lengthFromStart = totalAngularFunction - currentLength;

@@ -54,13 +54,14 @@ namespace Garvobex.LandXml
         }
 
         /// <summary>
-        /// Returns sqrt(R·L) for the smaller radius; R 100 and length 25 give 50.
+        /// Returns sqrt(L / (1/R - 1/R2)) for the smaller radius R and the larger R2, which is
+        /// sqrt(R·L) when R2 is infinite; R 100, R2 infinite and length 25 give 50.
         /// </summary>
         private double CalculateFlatness()
         {
             var smallestRadius = GetSmallestRadius();
             var length = Length;
-            var area = Math.Sqrt(smallestRadius * length);
+            var area = Math.Sqrt(length / (1 / smallestRadius - 1 / Math.Max(RadiusStart, RadiusEnd)));
             return area;
         }
     }
