@@ -47,7 +47,7 @@ namespace Garvobex.LandXml
         private static IEnumerable<AcPoint> GetCoordinates(XElement breaklineElement)
         {
             // Whitespace-separated numbers are taken three at a time as one coordinate.
-            return breaklineElement.Value.Trim().Split().Partition(3).Select(x => LandXmlParserHelper.ParseLandXmlCoordinate(x.ToArray()));
+            return breaklineElement.Value.Trim().Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries).Partition(3).Select(x => LandXmlParserHelper.ParseLandXmlCoordinate(x.ToArray()));
         }
     }
 }
