@@ -59,9 +59,11 @@ namespace Garvobex.LandXml
         private static AcPoint GetPointOnSegment(LandXmlCurveGeometry curveGeometry, List<AcLine> heights, double segmentPosition, double accumulatedLength)
         {
             // Curves and spirals are evaluated in the math coordinate system and converted back,
-            // so the result is in the source system.
-            var localCurve = curveGeometry.ToMathCoordinateSystem();
-            var mathPoint = localCurve.CalculatePointAtDistanceIntoLine(segmentPosition);
+            // so the result is in the source system. The start turns about the curve's own
+            // centre, so an arc over half a circle is followed as well.
+            var center = curveGeometry.Center.ToMathCoordinateSystem();
+            var angle = (curveGeometry.Clockwise ? -segmentPosition : segmentPosition) / curveGeometry.Radius;
+            var mathPoint = center + AcCalculations3D.RotatePointAroundZAxis(curveGeometry.Start.ToMathCoordinateSystem() - center, angle);
             var height = GetHeight(segmentPosition + accumulatedLength, heights);
 
             mathPoint.SetZ(height);

@@ -15,10 +15,5 @@ namespace Garvobex.LandXml
         }
 
         public static AcPoint ToLandXmlCoordinateSystem(this AcPoint point) => point.ToMathCoordinateSystem();
-
-        public static AcLine ToMathCoordinateSystem(this LandXmlCurveGeometry curve)
-        {
-            return new AcLine(curve.Start.ToMathCoordinateSystem(), curve.End.ToMathCoordinateSystem(), curve.Radius, curve.Clockwise);
-        }
     }
 }

@@ -16,6 +16,7 @@ namespace Garvobex.LandXml
         public double Radius { get; }
         public AcPoint End { get; }
         public AcPoint Start { get; }
+        public AcPoint Center { get; }
 
         public LandXmlCurveGeometry(AcPoint start, AcPoint end, AcPoint center, bool clockwise, bool hasZComponent) : this(start, end, center, clockwise, hasZComponent, Maybe<double>.Nothing)
         {
@@ -25,6 +26,7 @@ namespace Garvobex.LandXml
         {
             Start = start;
             End = end;
+            Center = center;
             Clockwise = clockwise;
             HasZComponent = hasZComponent;
             // Radius is measured from the start point only, so the end is assumed to lie on the
@@ -38,9 +40,16 @@ namespace Garvobex.LandXml
         {
             var vector1 = (start - center).StripZ();
             var vector2 = (end - center).StripZ();
-            // Acos gives 0 to pi, so the angle is the smaller one between the two radii; e.g.
+            // Acos gives 0 to pi, the smaller angle between the two radii; when the turn direction
+            // sweeps the other way the angle is taken as the larger one. X is northing here, so a
+            // positive cross product is a clockwise turn on the map; e.g.
             // radius 10 and a quarter turn give length about 15.71.
             var angle = Math.Acos(vector1.DotProduct(vector2) / (vector1.Length * vector2.Length));
+            var cross = (start.X - center.X) * (end.Y - center.Y) - (start.Y - center.Y) * (end.X - center.X);
+            if (Clockwise ? cross < 0 : cross > 0)
+            {
+                angle = 2 * Math.PI - angle;
+            }
 
             return Radius * angle;
         }

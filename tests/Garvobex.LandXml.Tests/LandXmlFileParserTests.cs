@@ -91,6 +91,22 @@ namespace Garvobex.LandXml.Tests
         }
 
         [Fact]
+        public void Parse_CurveOverHalfACircle_FollowsTheLongArc()
+        {
+            // Three quarters of a turn ccw round (N 0, E 0) from due east to due south.
+            var xml = Document(@"<Alignments><Alignment name=""loop""><CoordGeom>
+              <Curve rot=""ccw""><Start>0 10</Start><Center>0 0</Center><End>-10 0</End></Curve>
+            </CoordGeom></Alignment></Alignments>");
+
+            var points = ParseText(xml).LandXmlTerrainModel.AlignmentLinesModels.Single().Lines.Single().Single();
+
+            // 15 pi long: a point every unit from 0 to 47, then the end.
+            Assert.Equal(49, points.Count);
+            Assert.Equal(new AcPoint(10 * System.Math.Sin(2), 10 * System.Math.Cos(2), 0), points[20], new PointComparer());
+            Assert.Equal(new AcPoint(-10, 0, 0), points.Last(), new PointComparer());
+        }
+
+        [Fact]
         public void Parse_FeetFile_GivesFactorAndSamplesEveryFoot()
         {
             var content = ParseText(Document(Alignment(), "foot"));
