@@ -509,6 +509,8 @@ public class AnalysisTests : IClassFixture<ServerFactory>
     [InlineData("1 10 2 0 0 \"0", "MissingEndQuote")]
     [InlineData("1 10 2\" 0 0 0", "InvalidCharacter")]
     [InlineData("1 10 x 0 0 0", "InvalidCharacter")]
+    [InlineData("1 10 2,5 0 0 0", "InvalidCharacter")]
+    [InlineData("1 10 2", "InvalidCsvRowDefinition")]
     [InlineData("1 10 2 0 0 0\n1 11 2 0 0", "InvalidCsvRowDefinition")]
     [InlineData("", "NoPointsFound")]
     public async Task Faulty_scanned_data_is_refused(string content, string error)

@@ -79,15 +79,21 @@ namespace Garvobex.Um.Server.Analysis.Tunnels.ImportScannedData
         private Result<(GeoSystemCoordinate, AcColor)> Convert(IList<string> row)
         {
             // Every column must be numeric, including any beyond the sixth. A row shorter than six
-            // columns throws IndexOutOfRangeException below, which the catch blocks do not handle.
+            // columns is returned as an invalid row definition error.
+            if (row.Count < 6)
+            {
+                _logger.LogError($"Row {row} has fewer than six columns");
+                return Result<(GeoSystemCoordinate, AcColor)>.Error(Error.InvalidCsvRowDefinition);
+            }
+
             var values = new double[row.Count];
 
             for (var i = 0; i < values.Length; i++)
             {
                 // InvariantCulture keeps '.' as the decimal separator on every server locale.
-                // NumberStyles.Any also accepts thousands separators and currency symbols.
+                // NumberStyles.Float rejects thousands separators and currency symbols.
                 if (double.TryParse(row[i],
-                        NumberStyles.Any,
+                        NumberStyles.Float,
                         CultureInfo.InvariantCulture,
                         out var result))
                 {
