@@ -75,14 +75,13 @@ public static class ResultExtensions
     }
 
     /// <summary>
-    /// Errors not listed here throw, so FixPointNotFound currently ends up as an exception rather
-    /// than a status code.
+    /// Errors not listed here throw an exception rather than map to a status code.
     /// </summary>
     private static Microsoft.AspNetCore.Mvc.IActionResult TranslateError(Error error)
     {
         return error switch {
             Error.TunnelLineMustHaveTwoCoordinates => new Microsoft.AspNetCore.Mvc.BadRequestObjectResult(error),
-            Error.SiteNotFound or Error.TunnelNotFound or Error.NoTunnelsFound => new Microsoft.AspNetCore.Mvc.NotFoundObjectResult(error),
+            Error.SiteNotFound or Error.TunnelNotFound or Error.NoTunnelsFound or Error.FixPointNotFound => new Microsoft.AspNetCore.Mvc.NotFoundObjectResult(error),
             _ => throw new System.ArgumentOutOfRangeException(nameof(error), error, "Error has no corresponding status code")
         };
     }
