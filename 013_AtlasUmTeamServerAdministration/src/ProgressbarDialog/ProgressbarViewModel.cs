@@ -20,9 +20,9 @@ namespace Atlas.Um.TeamServerAdministration.ProgressbarDialog
       _view.Owner = owner;
       // The dialog is closed through the invoke handler, because a window may only be closed on
       // its UI thread.
-      Task.Factory.StartNew(() => { action();
-        // If the action throws, Close is never reached and the modal dialog stays open.
-        InvokeHandlerSingleton.Instance.Invoke(_view.Close);
+      Task.Factory.StartNew(() => { try { action(); }
+        // Close runs even when the action throws, so the modal dialog does not stay open.
+        finally { InvokeHandlerSingleton.Instance.Invoke(_view.Close); }
       });
       _view.ShowDialog();
     }
