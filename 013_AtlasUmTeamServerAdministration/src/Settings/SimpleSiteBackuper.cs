@@ -36,10 +36,11 @@ namespace Atlas.Um.TeamServerAdministration.Settings
 
     private void TryExportSite(Site site)
     {
-      string fileName = GetFileName(site);
+      string fileName = site.Name;
 
       try
       {
+        fileName = GetFileName(site);
         _siteExporter.Export(site.Id, fileName);
       }
       catch
