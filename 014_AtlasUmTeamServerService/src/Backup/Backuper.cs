@@ -111,8 +111,8 @@ namespace Atlas.Um.TeamServerService.Backup
 
         private void RemoveCurrentBackup(string backupRoot, DateTime currentDate)
         {
-            // Non-recursive delete, unlike the cleaner's delete of old folders.
-            _fileGateway.DeleteFolder(Path.Combine(backupRoot, currentDate.ToIso8601Date()), false, false);
+            // Recursive delete, so files already written into today's folder are removed with it.
+            _fileGateway.DeleteFolder(Path.Combine(backupRoot, currentDate.ToIso8601Date()), true, false);
         }
 
         private bool TryExportSite(Site site, string backupRoot, DateTime currentDate)
