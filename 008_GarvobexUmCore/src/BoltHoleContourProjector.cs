@@ -78,11 +78,11 @@ namespace Garvobex.Um.Core
                     yield return GetIntersectionPoint(contourSegment)
                         .Map(point =>
                         {
-                            var penetrationPointPositionInBoltHole = contourPerimeter + contourSegment.GetDistanceIntoLineForPoint(point);
+                            var contourPerimeterPosition = contourPerimeter + contourSegment.GetDistanceIntoLineForPoint(point);
                             var holeVector = holeAlongZAxis.ToAcLine().Pipe(line => line.EndPoint - line.StartPoint);
                             var angle = holeVector.GetAngleInXYplane() - contourSegment.GetNormalInXYPlaneAtPoint(point).GetAngleInXYplane();
 
-                            return new PenetrationInfo(penetrationPointPositionInBoltHole, angle, point.ToPoint2D());
+                            return new PenetrationInfo(contourPerimeterPosition, angle, point.ToPoint2D());
                         });
 
                     contourPerimeter += contourSegment.Length;

@@ -158,8 +158,7 @@ namespace Atlas.Um.TeamServerAdministration.Settings
 
         public void BackupNow()
         {
-            string title = "";
-            _selectFolderDialog.ShowDialog(title);
+            _selectFolderDialog.ShowDialog(string.Empty);
             if (_selectFolderDialog.PathWasConfirmed)
             {
                 ProgressbarViewModel progressBarViewModel = _progressbarFactory.Create();

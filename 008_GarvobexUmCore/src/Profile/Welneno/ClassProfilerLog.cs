@@ -174,11 +174,11 @@ namespace Garvobex.Um.Core.Profile.Welneno
             int block = 0;
             int rep = 0;
             int size = 0;
-            bool loop = false;
+            bool done = false;
             _NavType = 0;
             // Reading stops at an end block, or when a block with an unknown id has a size that
             // runs past the data. Known blocks are read field by field and their size is ignored.
-            while ((idx + 2 < log.Length) && !loop)
+            while ((idx + 2 < log.Length) && !done)
             {
                 ReadBlockHead(out block, out rep, out size, ref log, ref idx);
                 switch (block)
@@ -296,13 +296,13 @@ namespace Garvobex.Um.Core.Profile.Welneno
 
                     case LOG_P_END:
                         ReadInt(ref log, ref idx);
-                        loop = true;
+                        done = true;
                         break;
 
                     default:
                         if ((size < 0) || (size > log.Length - idx))
                         {
-                            loop = true;
+                            done = true;
                         }
                         else
                         {

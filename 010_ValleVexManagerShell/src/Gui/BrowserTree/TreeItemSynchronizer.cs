@@ -81,8 +81,8 @@ namespace ValleVex.ManagerShell.Gui.BrowserTree
         {
             for (int i = 0; i < _parentNode.Items.Count; i++)
             {
-                var treeItem = (ITreeObject)((TreeItem)_parentNode.Items[i]).Tag;
-                if (treeItem != _childTreeObjects[i])
+                var treeObject = (ITreeObject)((TreeItem)_parentNode.Items[i]).Tag;
+                if (treeObject != _childTreeObjects[i])
                 {
                     // Single throws if no item, or more than one item, has this object as Tag.
                     var node = ChildNodes.Single(n => n.Tag == _childTreeObjects[i]);

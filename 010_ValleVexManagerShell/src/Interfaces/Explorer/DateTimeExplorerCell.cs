@@ -18,8 +18,8 @@ namespace ValleVex.ManagerShell.Interfaces.Explorer
         /// <summary>
         /// The default text uses the current culture's date and time format.
         /// </summary>
-        public DateTimeExplorerCell(DateTime endLogDate) :
-            this(endLogDate, x => x.ToString(CultureInfo.CurrentCulture))
+        public DateTimeExplorerCell(DateTime value) :
+            this(value, x => x.ToString(CultureInfo.CurrentCulture))
         {
         }
     }

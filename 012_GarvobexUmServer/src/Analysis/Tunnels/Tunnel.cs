@@ -161,14 +161,14 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
         /// next one; a pair is kept only if its first round has at least one bolt hole.
         /// </summary>
         public IEnumerable<(int numberOfBooms, double length, Maybe<double> averagePull)> RoundAggregates() => from rounds in Rounds.OrderBy(r => r.GetAverageDrilledBlastHolesStartSection()).Windowed(2)
-                                                                                                                              let numberOfHoles = rounds.First().DrilledHoles
-                                                                                                                              where !numberOfHoles.All(h => h.Category != HoleTypeCategory.Bolt)
-                                                                                                                              let numberOfHolesDistinct = numberOfHoles.Select(h => h.BoomIndex).Distinct().Count()
+                                                                                                                              let holes = rounds.First().DrilledHoles
+                                                                                                                              where !holes.All(h => h.Category != HoleTypeCategory.Bolt)
+                                                                                                                              let numberOfBooms = holes.Select(h => h.BoomIndex).Distinct().Count()
                                                                                                                               let sectionDistance = rounds.Second().GetAverageDrilledBlastHolesStartSection() - rounds.First().GetAverageDrilledBlastHolesStartSection()
                                                                                                                               let minutesPerSection = (rounds.Second().StartLogDate - rounds.First().StartLogDate).TotalMinutes
                                                                                                                                     .ToMaybeWhen(rounds.First().StartLogDate != Round.InvalidLogDate && rounds.Second().StartLogDate != Round.InvalidLogDate)
                                                                                                                                     .Bind(c => c.ToMaybeWhen(c > 0))
-                                                                                                                              select (numberOfHolesDistinct, Math.Abs(sectionDistance), minutesPerSection);
+                                                                                                                              select (numberOfBooms, Math.Abs(sectionDistance), minutesPerSection);
 
         public Maybe<double> GetAverageRoundCycleTimeInMinutes()
         {
@@ -192,9 +192,9 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
         {
             // The pose is taken at the middle of the interval, e.g. 100 to 110 gives 105.
             var sectionWithHalfInterval = new SectionNumber((startSection + endSection) / 2.0);
-            Result<TunnelPose> poseAtStartSection = TunnelLine.GetPose(sectionWithHalfInterval);
+            Result<TunnelPose> poseAtMidSection = TunnelLine.GetPose(sectionWithHalfInterval);
 
-            return poseAtStartSection.Fold(
+            return poseAtMidSection.Fold(
                 midSectionPose =>
                 {
                     // A point is kept when its distance from the mid-section plane is at most half

@@ -60,10 +60,10 @@ namespace Garvobex.Um.Server.Analysis.Sites.GetSiteReport
 	        var completedTunnels = tunnelSummaries.Count(x => x.PercentageDrilled >= 99.95);
 	        // Weights each tunnel's percentage by its length: tunnels of 100 m at 50% and 300 m at
 	        // 100% give 350 of 400 m drilled.
-	        var lengthAggregate = tunnelSummaries.Select(t => (lengthInMeters: t.Length, percentageDrilledOfLength: t.Length * t.PercentageDrilled / 100)).Aggregate((lengthAndPercentage: 0.0, percentDrilled: 0.0), (agg, t) => (agg.lengthAndPercentage + t.lengthInMeters, agg.percentDrilled + t.percentageDrilledOfLength));
+	        var lengthAggregate = tunnelSummaries.Select(t => (lengthInMeters: t.Length, drilledLengthInMeters: t.Length * t.PercentageDrilled / 100)).Aggregate((totalLength: 0.0, drilledLength: 0.0), (agg, t) => (agg.totalLength + t.lengthInMeters, agg.drilledLength + t.drilledLengthInMeters));
 	        // Result is a fraction of 0 to 1, not a percentage (0.875 for the example above); a
 	        // site with no length reports 0 instead of dividing by zero.
-	        var percentageOfTotalIsDrilled = lengthAggregate.lengthAndPercentage.IsWithinEpsilonOf(0) ? 0.0 : lengthAggregate.percentDrilled / lengthAggregate.lengthAndPercentage;
+	        var percentageOfTotalIsDrilled = lengthAggregate.totalLength.IsWithinEpsilonOf(0) ? 0.0 : lengthAggregate.drilledLength / lengthAggregate.totalLength;
 
 	        var averageRoundCycleTimeInMinutes = _cycleTimeAggregator.GetAverageRoundCycleTimeInMinutes(tunnelSummaries);
 	        // 1440 minutes per day converts the per-minute rate; stays Nothing when no tunnel has
