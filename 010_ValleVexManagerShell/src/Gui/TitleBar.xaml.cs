@@ -43,7 +43,7 @@ public partial class TitleBar : UserControl
             // Sending WM_NCLBUTTONDOWN with HT_CAPTION makes Windows treat the press as a press on
             // the native caption, so it runs its own move loop; capture is released first so WPF
             // does not keep the mouse.
-            SendMessage(new WindowInteropHelper(_mainWindow).Handle, WM_NCLBUTTONDOWN, HT_CAPTION, (int)0);
+            SendMessage(new WindowInteropHelper(_mainWindow).Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }
         // The second click of a double click arrives as its own MouseDown with ClickCount 2.
         if (e.ClickCount == 2)

@@ -21,7 +21,7 @@ namespace Garvobex.Um.Core.Profile.Welneno
             // Axis mapping into the application frame: the new X is the negated scanner Y, the new
             // Y is the scanner Z and the new Z is the scanner X. For example, scanner (1, 2, 3)
             // becomes (-2, 3, 1).
-            return new AcPoint { X = -(Double)welnenoReferencePoint.Y, Y = (Double)welnenoReferencePoint.Z, Z = (Double)welnenoReferencePoint.X };
+            return new AcPoint { X = -welnenoReferencePoint.Y, Y = welnenoReferencePoint.Z, Z = welnenoReferencePoint.X };
         }
 
         private static AcPoint CreateAcPoint(Vector welnenoVector)
@@ -44,7 +44,7 @@ namespace Garvobex.Um.Core.Profile.Welneno
                 // "<unknown>".
                 if ((_TypeOrg >= 0) && (_TypeOrg < _PointNames.Length))
                 {
-                    name = (String)_PointNames[_TypeOrg];
+                    name = _PointNames[_TypeOrg];
                 }
 
                 return name;
@@ -73,12 +73,12 @@ namespace Garvobex.Um.Core.Profile.Welneno
                 // entry.
                 if ((_TypeNew >= 0) && (_TypeNew < _PointNames.Length - 3))
                 {
-                    name = (String)_PointNames[_TypeNew];
+                    name = _PointNames[_TypeNew];
                 }
 
                 if (_TypeNew < 0)
                 {
-                    name = (String)_PointNames[_PointNames.Length - 3];
+                    name = _PointNames[_PointNames.Length - 3];
                 }
 
                 return name;

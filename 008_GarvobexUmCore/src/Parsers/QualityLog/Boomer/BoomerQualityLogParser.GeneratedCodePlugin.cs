@@ -220,9 +220,9 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Boomer
             log.LogFilename = Path.GetFileName(filePath);
             // The three lines after "[ROUNDDATA]" are, in order, drill plan, tunnel and laser file
             // names; this order must not change.
-            log.DrillPlanFilename = (string)GetNextNotEmptyLine(streamReader);
-            log.TunnelFilename = (string)GetNextNotEmptyLine(streamReader);
-            log.LaserFilename = (string)GetNextNotEmptyLine(streamReader);
+            log.DrillPlanFilename = GetNextNotEmptyLine(streamReader);
+            log.TunnelFilename = GetNextNotEmptyLine(streamReader);
+            log.LaserFilename = GetNextNotEmptyLine(streamReader);
 
             // New log format (since RCS v1.8)
             if (foundLogFormatVersion2 || (RcsVersionNumberExists(log.RcsVersion) && GetRcsVersionNumber(log.RcsVersion) >= 1.8))
@@ -240,12 +240,12 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Boomer
                 }
             }
 
-            log.StartLogDate = NavigationHelper.ParseDateTime((string)GetNextNotEmptyLine(streamReader));
-            log.EndLogDate = NavigationHelper.ParseDateTime((string)GetNextNotEmptyLine(streamReader));
+            log.StartLogDate = NavigationHelper.ParseDateTime(GetNextNotEmptyLine(streamReader));
+            log.EndLogDate = NavigationHelper.ParseDateTime(GetNextNotEmptyLine(streamReader));
 
             // Holes missed
-            string serialNumber = (string)GetNextNotEmptyLine(streamReader);
-            string holesMissedText = (string)GetNextNotEmptyLine(streamReader);
+            string serialNumber = GetNextNotEmptyLine(streamReader);
+            string holesMissedText = GetNextNotEmptyLine(streamReader);
 
             int holesMissed;
             // When the second of these lines contains "NUMBER", the line before it held the
