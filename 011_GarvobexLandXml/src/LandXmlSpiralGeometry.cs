@@ -60,9 +60,7 @@ namespace Garvobex.LandXml
         private double CalculateFlatness()
         {
             var smallestRadius = GetSmallestRadius();
-            var length = Length;
-            var area = Math.Sqrt(length / (1 / smallestRadius - 1 / Math.Max(RadiusStart, RadiusEnd)));
-            return area;
+            return Math.Sqrt(Length / (1 / smallestRadius - 1 / Math.Max(RadiusStart, RadiusEnd)));
         }
     }
 }

@@ -231,9 +231,7 @@ internal class MenuFactory
             return parentTreeObject.IsPastePossible;
         }
 
-        var isPastePossible = treeObjects.Count() == 1 && treeObjects.First().IsPastePossible;
-
-        return isPastePossible;
+        return treeObjects.Count() == 1 && treeObjects.First().IsPastePossible;
     }
 
     public static bool IsDeletePossibleForTreeObjects(IEnumerable<ITreeObject> treeObjects)

@@ -50,8 +50,7 @@ public abstract class Result<T>
 
         public override async Task<U> FoldAsync<U>(Func<T, Task<U>> onOk, Func<Error, U> onError)
         {
-            var result = await onOk(_result);
-            return result;
+            return await onOk(_result);
         }
     }
 }
@@ -63,8 +62,7 @@ public static class ResultExtensions
     public static async Task<Result<U>> OnOkAsync<T, U>(this Result<T> result, Func<T, Task<Result<U>>> onOk)
     {
         // Error passes through unchanged as a Result<U>; only an Ok value runs onOk.
-        var mappedResult = await result.FoldAsync(onOk, Result<U>.Error); 
-        return mappedResult;
+        return await result.FoldAsync(onOk, Result<U>.Error);
     }
 
     public static async Task<Microsoft.AspNetCore.Mvc.IActionResult> ToStatusAsync<T>(this Task<Result<T>> result)

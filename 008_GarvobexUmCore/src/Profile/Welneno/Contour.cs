@@ -626,7 +626,6 @@ namespace Garvobex.Um.Core.Profile.Welneno
         /// </summary>
         public static void ScaleContour(List<ClassContourPointVector> vect, ref List<ClassContourPointVector> vectOut, double radius)
         {
-            const double _Error = 0.001;
             Vector p0 = new Vector();
             Vector p1 = new Vector();
             Vector pd = new Vector();
@@ -1170,7 +1169,6 @@ namespace Garvobex.Um.Core.Profile.Welneno
 			Vector p0, pd, pd2, pdd, pdz;
 			int indexj = 0;
 			double d = 0;
-			double err = 0.001;
 
             p0 = new Vector();
             pd = new Vector();
@@ -1187,14 +1185,14 @@ namespace Garvobex.Um.Core.Profile.Welneno
 			angle = 0;
 			radius = 0;
 			retv = false;
-			if (Math.Abs(p.Radius) > err)
+			if (Math.Abs(p.Radius) > _Error)
 			{
                 p0 = p.Pos;
                 pd = p2.Pos;
                 pd2 = Vector.Subtract(pd, p0);
                 d = pd2.Normalize();
                 pdz = pd2;
-				if (Math.Abs(d) > err)
+				if (Math.Abs(d) > _Error)
 				{
 					pdd.Y = d / 2.0f;
 					// Distance from the chord middle to the center; a radius shorter than half the
@@ -1204,7 +1202,7 @@ namespace Garvobex.Um.Core.Profile.Welneno
 					center.Z = p.Pos.Z + pdz.Z * pdd.Y + pdz.Y * pdd.Z;
 					pd = Vector.Subtract(p.Pos, center);
 					d = pd.Normalize();
-					if (Math.Abs(d) > err)
+					if (Math.Abs(d) > _Error)
 					{
 						// Angle is measured from the -Y axis; CalcXYR rebuilds the position with
 						// the same convention, Y = -r·cos, Z = r·sin.

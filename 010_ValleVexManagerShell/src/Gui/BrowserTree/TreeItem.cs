@@ -47,8 +47,7 @@ namespace ValleVex.ManagerShell.Gui.BrowserTree
             TreeObject = treeObject;
             AllowDrop = true;
             treeObject.PropertiesChanged += TreeObjectPropertiesChanged;
-            var thisTreeObject = treeObject;
-            _treeItemControl.SetImage(thisTreeObject.SelectedImage);
+            _treeItemControl.SetImage(treeObject.SelectedImage);
             OnAfterInit();
         }
 
@@ -73,8 +72,7 @@ namespace ValleVex.ManagerShell.Gui.BrowserTree
                                                 Point = new Point(50, 9),
                                                 PrimaryAxis = PopupPrimaryAxis.Horizontal
                                             };
-            var customPopupPlacement2 = customPopupPlacement1;
-            return new[] {customPopupPlacement2};
+            return new[] {customPopupPlacement1};
         }
 
         public bool IsEditing { get; set; }

@@ -22,8 +22,7 @@ namespace ValleVex.ManagerShell.Gui.BrowserTree
 
         public TreeItem CreateTreeItem(ITreeObject treeObject)
         {
-            var treeItem = new TreeItem(treeObject);
-            var newNode = treeItem;
+            var newNode = new TreeItem(treeObject);
             newNode.EditableTextBoxText = treeObject.Text;
             newNode.Tag = treeObject;
             // These subscriptions outlive the item unless UnregisterEventsForTreeobject is called

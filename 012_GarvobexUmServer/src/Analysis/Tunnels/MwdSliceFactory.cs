@@ -75,8 +75,7 @@ namespace Garvobex.Um.Server.Analysis.Tunnels
         private static TunnelDefinition CreateTunnelDefinition(TunnelLine tunnelLine)
         {
             var centerLine = tunnelLine.Coordinates.Select(coordinate => coordinate.ToPoint3D()).ToList();
-            var tunnelDefinition = new TunnelDefinition(new SectionResolver(), tunnelLine.StartSection, centerLine);
-            return tunnelDefinition;
+            return new TunnelDefinition(new SectionResolver(), tunnelLine.StartSection, centerLine);
         }
 
         /// <summary>
