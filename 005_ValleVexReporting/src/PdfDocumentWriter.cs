@@ -152,9 +152,9 @@ namespace ValleVex.Reporting {
         }
 
         private void SaveDocument() {
-            var rendererer = new PdfDocumentRenderer( true ) { Document = _pdfDocument };
-            rendererer.RenderDocument();
-            rendererer.Save( _parameters.Path );
+            var renderer = new PdfDocumentRenderer( true ) { Document = _pdfDocument };
+            renderer.RenderDocument();
+            renderer.Save( _parameters.Path );
         }
 
         private void CreateDocument() {

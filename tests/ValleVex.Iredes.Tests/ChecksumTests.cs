@@ -47,7 +47,7 @@ namespace ValleVex.Iredes.Tests
         {
             var utilities = new IredesCheckSumUtilities();
             var stale = Xml("DRPQual", Body, version).Replace(EmptyChecksum, "<IR:ChkSum>12345</IR:ChkSum>");
-            var xml = utilities.ReplaceOldCheckSumWithNewCheckZum(stale, utilities.GenerateCheckSumFromXml(stale).ToString(format));
+            var xml = utilities.ReplaceOldCheckSumWithNewCheckSum(stale, utilities.GenerateCheckSumFromXml(stale).ToString(format));
             var folder = Folder();
             var path = Path.Combine(folder, "q.xml");
             File.WriteAllText(path, xml);

@@ -89,7 +89,7 @@ namespace ValleVex.Reporting.OfficeInterop
         {
             // Saved so the en-US culture forced below is always restored, even when writing
             // throws.
-            var varCurrentCulture = Thread.CurrentThread.CurrentCulture;
+            var originalCulture = Thread.CurrentThread.CurrentCulture;
 
             try
             {
@@ -119,7 +119,7 @@ namespace ValleVex.Reporting.OfficeInterop
             }
             finally
             {
-                Thread.CurrentThread.CurrentCulture = varCurrentCulture;
+                Thread.CurrentThread.CurrentCulture = originalCulture;
             }
         }
 

@@ -13,7 +13,7 @@ namespace ValleVex.Wpf.Controls
         {
             _dataGrid = dataGrid;
             _dataGrid.BeginningEdit += EditStarting;
-            _dataGrid.CellEditEnding += CellUnitEnding;
+            _dataGrid.CellEditEnding += OnCellEditEnding;
             _dataGrid.PreviewKeyDown += KeyDown;
         }
 
@@ -37,7 +37,7 @@ namespace ValleVex.Wpf.Controls
         /// Any cell edit ending clears the flag, so a later Tab in another column does not commit
         /// the row.
         /// </summary>
-        private void CellUnitEnding(object sender, DataGridCellEditEndingEventArgs e)
+        private void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             _monitorForTab = false;
         }

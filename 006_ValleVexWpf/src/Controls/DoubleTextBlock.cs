@@ -24,16 +24,16 @@ namespace ValleVex.Wpf.Controls
         /// </summary>
         private static void OnDoublePathPropertyChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
-            var textBox = (DoubleTextBlock)source;
+            var doubleTextBlock = (DoubleTextBlock)source;
 
             var binding = new Binding
             {
                 Path = new PropertyPath((string)e.NewValue),
                 Mode = BindingMode.OneWay,
-                Converter = textBox._converter
+                Converter = doubleTextBlock._converter
             };
 
-            textBox.SetBinding(TextProperty, binding);
+            doubleTextBlock.SetBinding(TextProperty, binding);
         }
 
         public static readonly DependencyProperty NrOfDecimalsProperty =

@@ -23,12 +23,11 @@ namespace ValleVex.AcMath.Calculators3D
 
             var deltaLineBetweenStartOfRayAndPoint = AcLine.FromPoints(ray.StartPoint, point);
 
-            var normalizedRay = ray;
-            var normalizedRayFromOrigin = AcLine.FromPointAndDeltaLine(normalizedRay.StartPoint, normalizedRay.DeltaLine / normalizedRay.Length);
+            var normalizedRayFromOrigin = AcLine.FromPointAndDeltaLine(ray.StartPoint, ray.DeltaLine / ray.Length);
 
             // Scalar (v·D)/|D| times the unit direction. Example: ray (0,0,0)-(2,0,0) and point
             // (3,4,0) give 6/2=3, so the projection is (3,0,0) and the distance is 4.
-            var projection = (deltaLineBetweenStartOfRayAndPoint.DeltaLine.DotProduct(normalizedRay.DeltaLine) / normalizedRay.Length) * normalizedRayFromOrigin.DeltaLine;
+            var projection = (deltaLineBetweenStartOfRayAndPoint.DeltaLine.DotProduct(ray.DeltaLine) / ray.Length) * normalizedRayFromOrigin.DeltaLine;
             var distancePrjDeltaToRay = deltaLineBetweenStartOfRayAndPoint.DeltaLine - projection;
             distanceResult.Distance = distancePrjDeltaToRay.Length;
             distanceResult.AtThisPointOnRay = ray.StartPoint + projection;

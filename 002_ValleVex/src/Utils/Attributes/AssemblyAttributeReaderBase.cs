@@ -13,11 +13,11 @@ namespace ValleVex.Utils.Attributes
         {
             // Matches the exact type only, so attributes derived from T are not found; inherited
             // attributes are not requested.
-            var dateTimeAttribute =
+            var attribute =
                 assembly.GetCustomAttributes(false).Where(x => x.GetType() == typeof(T)).FirstOrDefault();
             // A missing attribute and an empty value both give string.Empty.
-            if (dateTimeAttribute == null) return string.Empty;
-            return value((T)dateTimeAttribute);
+            if (attribute == null) return string.Empty;
+            return value((T)attribute);
         }
     }
 

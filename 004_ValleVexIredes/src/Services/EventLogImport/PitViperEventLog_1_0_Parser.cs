@@ -14,8 +14,8 @@ namespace ValleVex.Iredes.Services.EventLogImport
     {
         public PitViperEventLog_1_0_Parser(IIredesHeaderParser iredesHeaderParser,
                                            IIredesEventLog_1_0_Format iredesEventLog_1_0_Format,
-                                           IIredes_1_0_StateEventParser iredes_1_2_StateEventParser)
-            : base(iredesHeaderParser, iredesEventLog_1_0_Format, iredes_1_2_StateEventParser)
+                                           IIredes_1_0_StateEventParser iredes_1_0_StateEventParser)
+            : base(iredesHeaderParser, iredesEventLog_1_0_Format, iredes_1_0_StateEventParser)
         {
         }
         

@@ -96,7 +96,7 @@ namespace ValleVex.Iredes.Services.ImportUtils
         /// <param name="xmlData"></param>
         /// <param name="checkSum"></param>
         /// <returns></returns>
-        public string ReplaceOldCheckSumWithNewCheckZum(string xmlData, string checkSum)
+        public string ReplaceOldCheckSumWithNewCheckSum(string xmlData, string checkSum)
         {
             string reset = ReplaceCheckSumWithZeroInXml(xmlData);
 

@@ -12,13 +12,13 @@ namespace ValleVex.Reporting.DataStructures.Tabular.Cells.Constraints
         /// </summary>
         public override Maybe<bool> Parse(string actualString)
         {
-            bool expected;
-            if (!bool.TryParse(actualString, out expected))
+            bool parsed;
+            if (!bool.TryParse(actualString, out parsed))
             {
                 return Maybe<bool>.Nothing;
             }
 
-            return Maybe<bool>.Just(expected);
+            return Maybe<bool>.Just(parsed);
         }
     }
 }

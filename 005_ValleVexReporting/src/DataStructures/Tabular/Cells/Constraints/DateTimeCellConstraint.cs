@@ -14,13 +14,13 @@ namespace ValleVex.Reporting.DataStructures.Tabular.Cells.Constraints
         /// </summary>
         public override Maybe<DateTime> Parse(string actualString)
         {
-            DateTime expected;
-            if (!actualString.TryParseDateTimeInvariant(out expected))
+            DateTime parsed;
+            if (!actualString.TryParseDateTimeInvariant(out parsed))
             {
                 return Maybe<DateTime>.Nothing;
             }
 
-            return Maybe<DateTime>.Just(expected);
+            return Maybe<DateTime>.Just(parsed);
         }
     }
 }

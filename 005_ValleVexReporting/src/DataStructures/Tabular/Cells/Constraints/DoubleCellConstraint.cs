@@ -12,13 +12,13 @@ namespace ValleVex.Reporting.DataStructures.Tabular.Cells.Constraints
         /// </summary>
         public override Maybe<double> Parse(string actualString)
         {
-            double expected;
-            if (!actualString.TryParseDoubleInvariant(out expected))
+            double parsed;
+            if (!actualString.TryParseDoubleInvariant(out parsed))
             {
                 return Maybe<double>.Nothing;
             }
 
-            return Maybe<double>.Just(expected);
+            return Maybe<double>.Just(parsed);
         }
     }
 }

@@ -12,13 +12,13 @@ namespace ValleVex.Reporting.DataStructures.Tabular.Cells.Constraints
         /// </summary>
         public override Maybe<int> Parse(string actualString)
         {
-            int expected;
-            if (!actualString.TryParseIntInvariant(out expected))
+            int parsed;
+            if (!actualString.TryParseIntInvariant(out parsed))
             {
                 return Maybe<int>.Nothing;
             }
 
-            return Maybe<int>.Just(expected);
+            return Maybe<int>.Just(parsed);
         }
     }
 }
