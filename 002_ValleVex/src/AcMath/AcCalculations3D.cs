@@ -40,9 +40,7 @@ namespace ValleVex.AcMath
 
 			AcPoint scaledToNormal = normalVector.DotProduct(pointToPlane) * normalVector;
 
-			AcPoint projectedPoint = pointToProject - scaledToNormal;
-			
-			return projectedPoint;
+			return pointToProject - scaledToNormal;
 		}
 
 		public static AcPoint ProjectVectorToAnotherVector(AcPoint vectorToProject, AcPoint vectorToProjectOnto)
@@ -84,8 +82,7 @@ namespace ValleVex.AcMath
 				// fixing rounding error
 				cos = System.Math.Round(cos, 6);
 			}
-			double angle = System.Math.Acos(cos);
-			return angle;
+			return System.Math.Acos(cos);
 		}
 
 		public static double GetVerticalAngleBetweenPoints(AcPoint point1, AcPoint point2)
@@ -156,8 +153,7 @@ namespace ValleVex.AcMath
 				cos = -1.0;
 			}
 
-			double angle = System.Math.Acos(cos);
-			return angle;
+			return System.Math.Acos(cos);
 		}
 
 		public static bool IsLineIntersectingPlane(AcLine line, AcLine planeNormal)

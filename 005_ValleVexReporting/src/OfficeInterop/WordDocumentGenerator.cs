@@ -386,8 +386,8 @@ namespace ValleVex.Reporting.OfficeInterop
         /// </summary>
         public void CollapseToEnd()
         {
-            object missingAndEndAdjustment = Word.WdCollapseDirection.wdCollapseEnd;
-            _wordApplication.Selection.Collapse(ref missingAndEndAdjustment);
+            object collapseDirection = Word.WdCollapseDirection.wdCollapseEnd;
+            _wordApplication.Selection.Collapse(ref collapseDirection);
         }
 
         /// <summary>
@@ -395,8 +395,8 @@ namespace ValleVex.Reporting.OfficeInterop
         /// </summary>
         void CollapseToStart()
         {
-            object missingAndEndAdjustment = Word.WdCollapseDirection.wdCollapseStart;
-            _wordApplication.Selection.Collapse(ref missingAndEndAdjustment);
+            object collapseDirection = Word.WdCollapseDirection.wdCollapseStart;
+            _wordApplication.Selection.Collapse(ref collapseDirection);
         }
 
         /// <summary>
@@ -509,8 +509,7 @@ namespace ValleVex.Reporting.OfficeInterop
         /// <param name="nrOfColumns"></param>
         public Word.Table CreateTable(Word.Range range, int nrOfRows, int nrOfColumns)
         {
-            Word.Table table = _wordDocument.Tables.Add(range, nrOfRows, nrOfColumns, Missing.Value, Missing.Value);
-            return table;
+            return _wordDocument.Tables.Add(range, nrOfRows, nrOfColumns, Missing.Value, Missing.Value);
         }
 
         /// <summary>

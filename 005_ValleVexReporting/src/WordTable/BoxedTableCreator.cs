@@ -111,7 +111,7 @@ namespace ValleVex.Reporting.WordTable
             {
                 // Offset by one to skip the title row, so Word rows 2 through Rows.Count + 1
                 // receive the height.
-                wordTable.Rows[row + 1].Height = rowHeight;
+                wordTable.Rows[row + HeaderRowCount].Height = rowHeight;
             }
         }
 

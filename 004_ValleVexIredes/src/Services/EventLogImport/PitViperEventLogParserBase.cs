@@ -73,8 +73,7 @@ namespace ValleVex.Iredes.Services.EventLogImport
 
             foreach (var iredesEvent in eventLog)
             {
-                var x = CreateEvent(iredesEvent);
-                IredesEventLog.Events.Add(x);
+                IredesEventLog.Events.Add(CreateEvent(iredesEvent));
             }
         }
 
@@ -156,8 +155,8 @@ namespace ValleVex.Iredes.Services.EventLogImport
             var aclLevelString = operatorLoginElement.GetDrillRigChildElementValue("ACLLevel");
             var usbSerial = operatorLoginElement.GetDrillRigChildElementValue("USBSerial");
             // An unknown ACL level quietly becomes the enum default.
-            Enum.TryParse(aclLevelString, out IredesAclLevel userName);
-            return new IredesUsbLoginEvent {UsbSerial = usbSerial, AclLevel = userName};
+            Enum.TryParse(aclLevelString, out IredesAclLevel aclLevel);
+            return new IredesUsbLoginEvent {UsbSerial = usbSerial, AclLevel = aclLevel};
         }
         
         private static IredesEvent CreateIredesOperatorLoginEvent(XElement operatorLoginElement)
