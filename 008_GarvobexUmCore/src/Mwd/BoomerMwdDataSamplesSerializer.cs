@@ -39,8 +39,8 @@ namespace Garvobex.Um.Core.Mwd
 
         private static void AddInteger(int integer, byte[] array, ref int position)
         {
-            var holeDepthBytes = BitConverter.GetBytes(integer);
-            Array.Copy(holeDepthBytes, 0, array, position, 4);
+            var bytes = BitConverter.GetBytes(integer);
+            Array.Copy(bytes, 0, array, position, 4);
             position += 4;
         }
 
@@ -98,9 +98,9 @@ namespace Garvobex.Um.Core.Mwd
 
         private static int ParseInteger(byte[] array, ref int position)
         {
-            var holeDepth = BitConverter.ToInt32(array, position);
+            var value = BitConverter.ToInt32(array, position);
             position += 4;
-            return holeDepth;
+            return value;
         }
 
         private static double ParseDouble(byte[] array, ref int position)
