@@ -45,7 +45,7 @@ namespace Garvobex.LandXml
             // positive cross product is a clockwise turn on the map; e.g.
             // radius 10 and a quarter turn give length about 15.71.
             var angle = Math.Acos(vector1.DotProduct(vector2) / (vector1.Length * vector2.Length));
-            var cross = (start.X - center.X) * (end.Y - center.Y) - (start.Y - center.Y) * (end.X - center.X);
+            var cross = vector1.CrossProduct(vector2).Z;
             if (Clockwise ? cross < 0 : cross > 0)
             {
                 angle = 2 * Math.PI - angle;
