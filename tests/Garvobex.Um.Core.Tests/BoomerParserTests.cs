@@ -29,6 +29,10 @@ namespace Garvobex.Um.Core.Tests
             Assert.Equal(4, (hole.EndPoint - hole.StartPoint).Length, 9);
             Assert.Equal(4, hole.PlannedDepth);
             Assert.Equal(new DateTime(2021, 3, 4, 8, 10, 0), hole.HoleEndDate);
+
+            // Version 1.10 is after 1.8, so its section line is read too.
+            var newerLog = BoomerQualityLogParser.Parse("/logs/r.log", new MemoryStream(Encoding.ASCII.GetBytes(QualityLog.Replace("RCS 1.9", "RCS 1.10"))));
+            Assert.Equal((12.5, "AB12"), (newerLog.SectionNumber, newerLog.RigSerial));
         }
 
         private static BoomerMwdLog ParseMwd(string rows, string extraInfo = "[EXTRA INFO]\nTransform [1 0 0 0 1 0 0 0 1 10 20 30]\n") =>

@@ -225,7 +225,7 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Boomer
             log.LaserFilename = GetNextNotEmptyLine(streamReader);
 
             // New log format (since RCS v1.8)
-            if (foundLogFormatVersion2 || (RcsVersionNumberExists(log.RcsVersion) && GetRcsVersionNumber(log.RcsVersion) >= 1.8))
+            if (foundLogFormatVersion2 || (RcsVersionNumberExists(log.RcsVersion) && GetRcsVersionNumber(log.RcsVersion) >= new Version(1, 8)))
             {
                 nextLine = GetNextNotEmptyLine(streamReader);
                 log.SectionNumber = Parser.Double(nextLine) / 1000.0;
@@ -397,12 +397,12 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Boomer
             return GetRcsVersionRegexMatch(rcsVersion!).Success;
         }
         /// <summary>
-        /// Takes the first number found in the line, with an optional decimal part, so "RCS v1.10"
-        /// gives 1.1 and compares below 1.8.
+        /// Takes the first number found in the line, with an optional minor part, so "RCS v1.10"
+        /// gives version 1.10 and compares above 1.8.
         /// </summary>
-        private static Match GetRcsVersionRegexMatch(string rcsVersion) => Regex.Match(rcsVersion, @"(?<Version>\d+(?:\.\d+)?)", RegexOptions.CultureInvariant);
+        private static Match GetRcsVersionRegexMatch(string rcsVersion) => Regex.Match(rcsVersion, @"(?<Major>\d+)(?:\.(?<Minor>\d+))?", RegexOptions.CultureInvariant);
 
-        private static double GetRcsVersionNumber(string? rcsVersion)
+        private static Version GetRcsVersionNumber(string? rcsVersion)
         {
             var match = GetRcsVersionRegexMatch(rcsVersion!);
             if (!match.Success)
@@ -410,7 +410,7 @@ namespace Garvobex.Um.Core.Parsers.QualityLog.Boomer
                 throw new ApplicationException("Unable to match RCS version number.");
             }
 
-            return Parser.Double(match.Groups["Version"].Value);
+            return new Version(int.Parse(match.Groups["Major"].Value), match.Groups["Minor"].Success ? int.Parse(match.Groups["Minor"].Value) : 0);
         }
     }
 }
