@@ -68,11 +68,12 @@ namespace ValleVex.Database.Tests
         {
             Upgrade(new TestScripts(false));
             var orientation = new AcMatrix(new double[,] { { 1, 2, 3 }, { 4, 5, 6 }, { 7, 8, 9.5 } });
-            var rig = new Rig { Site = new Site { Name = "North" }, Kind = RigKind.Bolter, State = RigState.Idle, Orientation = orientation };
+            var rig = new Rig { Site = new Site { Name = "North" }, HomeSite = new Site { Name = "South" }, Kind = RigKind.Bolter, State = RigState.Idle, Orientation = orientation };
             using (var session = _sessionFactory.OpenSession())
             using (var transaction = session.BeginTransaction())
             {
                 session.Save(rig.Site);
+                session.Save(rig.HomeSite);
                 session.Save(rig);
                 transaction.Commit();
             }
@@ -80,7 +81,7 @@ namespace ValleVex.Database.Tests
             using (var session = _sessionFactory.OpenSession())
             {
                 var read = session.Get<Rig>(rig.Id);
-                Assert.Equal("North", read.Site.Name);
+                Assert.Equal(("North", "South"), (read.Site.Name, read.HomeSite.Name));
                 Assert.Same(RigKind.Bolter, read.Kind);
                 Assert.Equal(RigState.Idle, read.State);
                 for (int i = 0; i < 9; i++)
@@ -180,6 +181,7 @@ namespace ValleVex.Database.Tests
     {
         public virtual Guid Id { get; set; }
         public virtual Site Site { get; set; }
+        public virtual Site HomeSite { get; set; }
         public virtual RigKind Kind { get; set; }
         public virtual RigState State { get; set; }
         public virtual AcMatrix Orientation { get; set; }
@@ -200,6 +202,7 @@ namespace ValleVex.Database.Tests
         {
             Id(x => x.Id).GeneratedBy.GuidComb();
             References(x => x.Site);
+            References(x => x.HomeSite);
             Map(x => x.Kind);
             Map(x => x.State);
             Map(x => x.Orientation);

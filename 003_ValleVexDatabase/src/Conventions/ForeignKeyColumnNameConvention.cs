@@ -7,15 +7,15 @@ namespace ValleVex.Database.Conventions
     public class ForeignKeyColumnNameConvention : ForeignKeyConvention
     {
         /// <summary>
-        /// The name comes from the referenced type rather than the property name, so two references
-        /// to the same type end up with the same column name.
+        /// A reference is named after its property, so two references to the same type get their
+        /// own columns; a key with no property is named after its type.
         /// </summary>
         protected override string GetKeyName(Member property, Type type)
         {
             if (property == null)
                 return type.Name + "Id";
 
-            return property.PropertyType.Name + "Id";
+            return property.Name + "Id";
         }
     }
 }
