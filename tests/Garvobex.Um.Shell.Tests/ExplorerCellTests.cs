@@ -31,11 +31,12 @@ namespace Garvobex.Um.Shell.Tests
         }
 
         [Fact]
-        public void A_typed_cell_compares_anything_else_as_null()
+        public void A_typed_cell_compares_other_cells_by_text_and_anything_else_as_null()
         {
             var cell = new DoubleExplorerCell(-5, "0");
 
-            Assert.Equal(1, cell.CompareTo((object)new TextExplorerCell("-5")));
+            Assert.Equal(0, cell.CompareTo((object)new TextExplorerCell("-5")));
+            Assert.True(cell.CompareTo((object)new TextExplorerCell("-6")) < 0 && new TextExplorerCell("-6").CompareTo(cell) > 0);
             Assert.Equal(1, cell.CompareTo((object)null));
         }
 

@@ -6,7 +6,7 @@ namespace ValleVex.ManagerShell.Interfaces.Explorer
 {
     /// <summary>
     /// A typed value and its display text, kept in sync through the converter. Sorting compares
-    /// values, not text.
+    /// values with cells of the same type, and text with other cells.
     /// </summary>
     public class ExplorerCell<T> : IComparable<T>, IExplorerCell
     {
@@ -53,12 +53,13 @@ namespace ValleVex.ManagerShell.Interfaces.Explorer
 
         public int CompareTo(object obj)
         {
-            // Anything that is not an ExplorerCell of the same T, including a cell of another
-            // type, is compared as if it were null.
+            // A cell of another type is compared by text, as TextExplorerCell compares it back;
+            // anything that is not a cell is compared as if it were null.
             var explorerCell = obj as ExplorerCell<T>;
             if (explorerCell == null)
             {
-                return CompareNullHelper.Compare(Value, null);
+                var otherCell = obj as IExplorerCell;
+                return otherCell != null ? new WindowsExplorerStringComparer().Compare(Text, otherCell.Text) : CompareNullHelper.Compare(Value, null);
             }
             return CompareTo(explorerCell.Value);
         }
