@@ -31,11 +31,15 @@ namespace System
         }
 
         /// <summary>
-        /// Matches case-insensitively; an empty oldValue would be found at index 0 on every pass
-        /// and loop forever.
+        /// Matches case-insensitively; like string.Replace, an empty oldValue is refused.
         /// </summary>
         public static string ReplaceInvariantIgnoreCase(this string source, string oldValue, string newValue)
         {
+            if (oldValue.Length == 0)
+            {
+                throw new ArgumentException("String cannot be of zero length.", nameof(oldValue));
+            }
+
             var str = source;
             var stringBuilder = new StringBuilder();
             int oldValueIndex;

@@ -14,5 +14,10 @@ namespace ValleVex.Reporting.DataStructures.Tabular.Cells
             // Invariant culture gives "True" or "False", which bool.TryParse reads back.
             return Value.ToString(CultureInfo.InvariantCulture);
         }
+
+        public override T Accept<T>(ICellVisitor<T> visitor)
+        {
+            return visitor.Visit(this);
+        }
     }
 }

@@ -1,8 +1,7 @@
 namespace ValleVex.Reporting.DataStructures.Tabular.Cells
 {
     /// <summary>
-    /// There is no ExcelNumberFormat or Accept override, so the format is null and visitors get
-    /// Visit(Cell).
+    /// There is no ExcelNumberFormat override, so the format is null.
     /// </summary>
     public class IntCell : TypedCell<int>
     {
@@ -20,6 +19,11 @@ namespace ValleVex.Reporting.DataStructures.Tabular.Cells
         {
             // The formula form, e.g. "=42", makes Excel store a number.
             return $"={Value.ToStringInvariant()}";
+        }
+
+        public override T Accept<T>(ICellVisitor<T> visitor)
+        {
+            return visitor.Visit(this);
         }
     }
 }
